@@ -1,0 +1,12 @@
+namespace Mirolor.Sipp.Core.OSWatcher
+{
+    /// <summary>
+    /// Start begins watching the document folder; Stop ends it.
+    /// </summary>
+    public interface IMirolorTestiWatcher
+    {
+        void Start();
+
+        void Stop();
+    }
+}
