@@ -1,3 +1,4 @@
+using System;
 using System.Collections.Generic;
 using Mirolor.Common.Core.Client;
 
@@ -8,8 +9,17 @@ namespace Mirolor.Sgd
     /// Descrive le operazioni che è possibile utilizzare per gestire una sessione SGD.
     /// </summary>
     /// <since>0.4</since>
-    internal interface ISgdClient
+    /// <remarks>
+    /// RestartTccClient takes no username, password, client ID or locale, so a restart can only
+    /// work with values an earlier StartClient call supplied.
+    /// </remarks>
+    public interface ISgdClient
     {
+        /// <summary>
+        /// Uri del server su cui è installato SGD
+        /// </summary>
+        Uri BaseServerUrl { get; }
+
         /// <summary>
         /// Recupera le informazioni di base sulle applicazioni disponibili
         /// per l'utente corrente.
@@ -72,6 +82,9 @@ namespace Mirolor.Sgd
         /// </summary>
         /// <returns><code>true</code> se la sessione è stata scollegata da un altro client, <code>false</code> altrimenti</returns>
         /// <since>1.0</since>
+        /// <remarks>
+        /// What counts as transferred is decided by the implementing class.
+        /// </remarks>
         bool IsSessionTransferred();
     }
 }

@@ -1,0 +1,80 @@
+using System;
+using System.IO;
+using System.IO.Compression;
+using Mirolor.Updater;
+using Xunit;
+
+namespace Mirolor.Tests
+{
+    public class UpdaterTests
+    {
+        internal static string NewFolder() =>
+            Directory.CreateDirectory(Path.Combine(Path.GetTempPath(), Guid.NewGuid().ToString())).FullName;
+
+        internal static string Zip(string folder, params (string name, string text)[] entries)
+        {
+            var path = Path.Combine(folder, "package.zip");
+            using (var zip = ZipFile.Open(path, ZipArchiveMode.Create))
+            {
+                foreach (var (name, text) in entries)
+                {
+                    using (var writer = new StreamWriter(zip.CreateEntry(name).Open())) writer.Write(text);
+                }
+            }
+            return path;
+        }
+
+        [Fact]
+        public void UpdaterParsesItsArgumentsAndExtractsThePackageIntoTheOutputFolder()
+        {
+            var work = NewFolder();
+            var output = Directory.CreateDirectory(Path.Combine(work, "out")).FullName;
+            var package = Zip(work, ("Mirolor.Client.exe", "new"), ("lib/Mirolor.Sipp.dll", "sipp"));
+            var args = new InstallerArgumentParser().ParseArguments(new[]
+            {
+                "--program-name", "Mirolor.Client", "--output-path", output,
+                "--launch-after", Path.Combine(output, "Mirolor.Client.exe"), "--install-package-path", package,
+            });
+            Assert.Equal("Mirolor.Client", args.ProgramName);
+
+            new UpdateInstaller().DoUpdate(args.InstallPackagePath, args.OutputPath);
+
+            Assert.Equal("new", File.ReadAllText(Path.Combine(output, "Mirolor.Client.exe")));
+            Assert.Equal("sipp", File.ReadAllText(Path.Combine(output, "lib", "Mirolor.Sipp.dll")));
+        }
+
+        [Fact]
+        public void PackageEntryThatEscapesTheOutputFolderIsRefused()
+        {
+            var work = NewFolder();
+            var output = Directory.CreateDirectory(Path.Combine(work, "out")).FullName;
+            var package = Zip(work, ("../evil.txt", "x"));
+            Assert.Throws<IOException>(() => new UpdateInstaller().DoUpdate(package, output));
+            Assert.False(File.Exists(Path.Combine(work, "evil.txt")));
+        }
+
+        [Fact]
+        public void InstallerRefusesMissingPackageOrOutputFolder()
+        {
+            var work = NewFolder();
+            var empty = Path.Combine(work, "empty.zip");
+            File.WriteAllBytes(empty, new byte[0]);
+            Assert.Throws<ArgumentException>(() => new UpdateInstaller().DoUpdate(Path.Combine(work, "none.zip"), work));
+            Assert.Throws<ArgumentException>(() => new UpdateInstaller().DoUpdate(empty, work));
+            Assert.Throws<ArgumentException>(() => new UpdateInstaller().DoUpdate(Zip(work, ("a", "b")), Path.Combine(work, "none")));
+        }
+
+        [Fact]
+        public void ArgumentsMissingOrBlankAreRejected()
+        {
+            var parser = new InstallerArgumentParser();
+            Assert.Throws<ArgumentNullException>(() => parser.ParseArguments(null));
+            Assert.Throws<ArgumentException>(() => parser.ParseArguments(new[] { "--program-name", "x" }));
+            var e = Assert.Throws<ArgumentException>(() => parser.ParseArguments(new[]
+            {
+                "--program-name", "x", "--output-path", " ", "--launch-after", "y", "--install-package-path", "z",
+            }));
+            Assert.Equal("outputPath", e.ParamName);
+        }
+    }
+}
