@@ -257,24 +257,26 @@ namespace Mirolor.Sipp.Core
 
         public string getMirolorTestiDir()
         {
-            return getMirolorBase() + "\\testi";
+            return getMirolorBase() + Path.DirectorySeparatorChar + "testi";
         }
 
         public string getMirolorInfoDir()
         {
-            return getMirolorBase() + "\\testiInfo";
+            return getMirolorBase() + Path.DirectorySeparatorChar + "testiInfo";
         }
 
         public string getMirolorBackupDir()
         {
-            return getMirolorBase() + "\\backup";
+            return getMirolorBase() + Path.DirectorySeparatorChar + "backup";
         }
 
         private string getMirolorBase()
         {
             // The base folder depends on the vnot name; until setVnotName is called the path ends
             // in "\\Mirolor\\" with nothing after it.
-            return Environment.GetFolderPath(Environment.SpecialFolder.UserProfile) + "\\Mirolor\\" + getVnotName();
+            // The separators are the platform's own, so that a FileSystemWatcher on these folders
+            // also works where the separator is not a backslash.
+            return (Environment.GetFolderPath(Environment.SpecialFolder.UserProfile) + "\\Mirolor\\" + getVnotName()).Replace('\\', Path.DirectorySeparatorChar);
         }
 
         /// <summary>
@@ -316,9 +318,8 @@ namespace Mirolor.Sipp.Core
             {
                 if (mymatch.Success)
                 {
-                    // Groups[0] is the whole match, so indexing runs from 1; Groups.Count is 2
-                    // here, so index 2 reads an unmatched group whose Value is empty.
-                    for (int i = 1; i <= mymatch.Groups.Count; i++)
+                    // Groups[0] is the whole match, so indexing runs from 1.
+                    for (int i = 1; i < mymatch.Groups.Count; i++)
                     {
                         if (i > 1) { send2sipp += "-"; }
                         send2sipp += mymatch.Groups[i].Value.Replace("ssl://", "");

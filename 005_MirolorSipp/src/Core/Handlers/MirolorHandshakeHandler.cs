@@ -33,9 +33,8 @@ namespace Mirolor.Sipp.Core.Handlers
                 };
                 context.GetDavClient().ConfigureClient(config);
             }
-            // The arguments are username, DAV username and VnotName, while the delegate's
-            // parameters are named mirolorUsername, vnotName and vnotDescription.
-            HandshakeNotifier(payload.MirolorUsername, payload.DavUsername, payload.VnotName);
+            // The payload carries no station description.
+            HandshakeNotifier(payload.MirolorUsername, payload.VnotName, null);
             Serilog.Log.Information("HANDSHAKE");
             return true;
         }

@@ -3,8 +3,6 @@ using Mirolor.Sipp.Api.Payloads;
 
 namespace Mirolor.Sipp.Core.Handlers
 {
-    public delegate void MirolorShutdownNotifier();
-
     /// <summary>
     /// Relays a server shutdown notice to Notifier and consumes the message.
     /// </summary>

@@ -17,8 +17,8 @@ namespace Mirolor.Sipp.Core.Handlers
     public delegate void PhoneCaller(string phoneNumber);
     
     /// <summary>
-    /// Called with the Mirolor username, the DAV username and VnotName, in that order, from the
-    /// handshake handler.
+    /// Called with the Mirolor username and the station name (VnotName) from the handshake
+    /// handler; the handshake carries no station description, so the last argument is null.
     /// </summary>
     public delegate void HandshakeNotifier(string mirolorUsername, string vnotName, string vnotDescription);
     

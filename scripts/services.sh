@@ -1,0 +1,45 @@
+#!/usr/bin/env bash
+# Installs and starts, on this machine's loopback, the servers that the tests talk to:
+#   ActiveMQ with a STOMP connector on 127.0.0.1:61613 (the SIPP broker),
+#   nginx with WebDAV on 127.0.0.1:8080/dav/ (user "dav", password "davpass").
+# Run as root: bash scripts/services.sh   (`.ci/run` calls it before the tests).
+set -euo pipefail
+export DEBIAN_FRONTEND=noninteractive
+if ! dpkg -s activemq nginx libnginx-mod-http-dav-ext apache2-utils >/dev/null 2>&1; then
+  apt-get update -q
+  apt-get install -y -q activemq nginx libnginx-mod-http-dav-ext apache2-utils
+fi
+
+wait_port() { # host port name
+  for _ in $(seq 1 120); do
+    if (exec 3<>"/dev/tcp/$1/$2") 2>/dev/null; then echo "$3 is up on $1:$2"; return 0; fi
+    sleep 1
+  done
+  echo "$3 did not start on $1:$2" >&2; return 1
+}
+
+# --- ActiveMQ: the Debian instance "main" with a STOMP transport connector added
+conf=/etc/activemq/instances-available/main/activemq.xml
+grep -q 'name="stomp"' "$conf" || sed -i 's#<transportConnector name="openwire" uri="tcp://127.0.0.1:61616"/>#&\n            <transportConnector name="stomp" uri="stomp://127.0.0.1:61613"/>#' "$conf"
+ln -sfn ../instances-available/main /etc/activemq/instances-enabled/main
+(exec 3<>/dev/tcp/127.0.0.1/61613) 2>/dev/null || /etc/init.d/activemq start >/dev/null 2>&1 || true
+wait_port 127.0.0.1 61613 ActiveMQ
+
+# --- nginx: a WebDAV folder with basic auth
+mkdir -p /var/www/dav && chown www-data:www-data /var/www/dav
+htpasswd -bc /etc/nginx/dav.htpasswd dav davpass >/dev/null 2>&1
+cat > /etc/nginx/sites-enabled/mirolor-dav <<'CONF'
+server {
+    listen 127.0.0.1:8080;
+    client_max_body_size 0;
+    location /dav/ {
+        alias /var/www/dav/;
+        dav_methods PUT DELETE MKCOL COPY MOVE;
+        create_full_put_path on;
+        auth_basic "dav";
+        auth_basic_user_file /etc/nginx/dav.htpasswd;
+    }
+}
+CONF
+if pgrep -x nginx >/dev/null; then nginx -s reload; else nginx; fi
+wait_port 127.0.0.1 8080 nginx
