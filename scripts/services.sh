@@ -1,14 +1,18 @@
 #!/usr/bin/env bash
 # Installs and starts, on this machine's loopback, the servers that the tests talk to:
 #   ActiveMQ with a STOMP connector on 127.0.0.1:61613 (the SIPP broker),
-#   nginx with WebDAV on 127.0.0.1:8080/dav/ (user "dav", password "davpass").
+#   nginx with WebDAV on 127.0.0.1:8080/dav/ (user "dav", password "davpass"),
+#   PC/SC for Mono (the client's winscard calls go to pcsclite; no reader, no daemon here).
 # Run as root: bash scripts/services.sh   (`.ci/run` calls it before the tests).
 set -euo pipefail
 export DEBIAN_FRONTEND=noninteractive
-if ! dpkg -s activemq nginx libnginx-mod-http-dav-ext apache2-utils >/dev/null 2>&1; then
+packages="mono-devel activemq nginx libnginx-mod-http-dav-ext apache2-utils libpcsclite1"
+if ! dpkg -s $packages >/dev/null 2>&1; then
   apt-get update -q
-  apt-get install -y -q activemq nginx libnginx-mod-http-dav-ext apache2-utils
+  apt-get install -y -q $packages
 fi
+grep -q 'dll="winscard.dll"' /etc/mono/config ||
+  sed -i 's#</configuration>#\t<dllmap dll="winscard.dll" target="libpcsclite.so.1" os="!windows"/>\n</configuration>#' /etc/mono/config
 
 wait_port() { # host port name
   for _ in $(seq 1 120); do

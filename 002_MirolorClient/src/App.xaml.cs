@@ -174,6 +174,19 @@ namespace Mirolor.Client
       return true;
     }
 
+    private void App_Startup(object sender, StartupEventArgs e)
+    {
+      InitLogger();
+      InitNotifyIcon();
+      InitClient();
+      AccessLogger = AccessLoggerFactory.NewInstance();
+      // A later start of the client hands its command line to this instance.
+      CommandLineArgsFactory.ReceiverInstance.AddCommandLineArgsProcessor(new StartupArgsProcessor());
+      StartupArgsHelper.HandleStartupArgs(e.Args);
+      CheckHardware();
+      CheckUpdates();
+    }
+
     private void App_Exit(object sender, ExitEventArgs e)
     {
       // Logout is started in the background and not awaited, so the process may end before it
@@ -254,7 +267,6 @@ namespace Mirolor.Client
 
     private void DoAccessLog(object sender, ClientHandshakeEventArgs e)
     {
-      // AccessLogger is never assigned here, so the null check makes this a no-op until it is set.
       Task.Run(() => { AccessLogger?.LogAccess(e.Username, e.VnotName); });
     }
 

@@ -105,7 +105,7 @@ namespace Mirolor.Client.Config
         /// <summary>
         /// from local configuration
         /// </summary>
-        private string SgdClientsCustomPath { get; set; }
+        public string SgdClientsCustomPath { get; set; }
 
         [Newtonsoft.Json.JsonIgnore]
         public string SgdClientsPath

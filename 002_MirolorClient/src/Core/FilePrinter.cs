@@ -35,7 +35,7 @@ namespace Mirolor.Client.Core
         public static void PrintPsFile(string printerName, string pathToPrint, string name,
                                        bool isGzipped, int copies)
         {
-            IPrinter printer = new Printer();
+            IPrinter printer = new RawPrint.Printer();
             string toPrint = pathToPrint;
             if (isGzipped)
             {

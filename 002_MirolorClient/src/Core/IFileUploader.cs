@@ -1,5 +1,5 @@
 using Mirolor.Sipp.Core;
-using Mirolor.Sipp.Messages;
+using Mirolor.Sipp.Api.Payloads;
 
 namespace Mirolor.Client.Core {
   delegate void FileProcessor ( FileUploadJob job ) ;

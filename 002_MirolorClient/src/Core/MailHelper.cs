@@ -54,7 +54,7 @@ namespace Mirolor.Client.Core
             if (configuration.DebugEnabled)
             {
                 return new ProtocolLogger(DependencyFactory.CreateTempHelper()
-                    .GetTempFilePath("maildebug.log"), appendToFile: true);
+                    .GetTempFilePath("maildebug.log"), append: true);
             }
             else
             {

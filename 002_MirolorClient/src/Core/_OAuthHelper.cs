@@ -1,3 +1,4 @@
+using Mirolor.Client.Ui;
 using Mirolor.Sipp.Api.Payloads;
 using Mirolor.Sipp.Core;
 using Mirolor.Sipp.Core.Handlers;

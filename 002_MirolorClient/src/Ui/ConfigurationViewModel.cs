@@ -2,6 +2,7 @@ using Microsoft.Win32;
 using Ookii.Dialogs.Wpf;
 using Serilog;
 using Mirolor.Client.Config;
+using Mirolor.Client.Config.Server;
 using Mirolor.Client.Properties;
 using Mirolor.Utils;
 using System;
