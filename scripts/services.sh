@@ -2,7 +2,9 @@
 # Installs and starts, on this machine's loopback, the servers that the tests talk to:
 #   ActiveMQ with a STOMP connector on 127.0.0.1:61613 (the SIPP broker),
 #   nginx with WebDAV on 127.0.0.1:8080/dav/ (user "dav", password "davpass"),
-#   PC/SC for Mono (the client's winscard calls go to pcsclite; no reader, no daemon here).
+#   PC/SC for Mono (the client's winscard calls go to pcsclite; no reader, no daemon here),
+#   the SGD gateway stand-in (stubs/SgdServer) on https://localhost:8443/ with a certificate that
+#   this script makes and that the machine and Mono trust.
 # Run as root: bash scripts/services.sh   (`.ci/run` calls it before the tests).
 set -euo pipefail
 export DEBIAN_FRONTEND=noninteractive
@@ -47,3 +49,21 @@ server {
 CONF
 if pgrep -x nginx >/dev/null; then nginx -s reload; else nginx; fi
 wait_port 127.0.0.1 8080 nginx
+
+# --- SGD gateway stand-in over HTTPS, with a self-signed certificate the machine trusts
+state=/var/lib/mirolor-stubs
+mkdir -p "$state"
+if [ ! -f "$state/sgd.pem" ]; then
+  openssl req -x509 -newkey rsa:2048 -nodes -days 3650 -subj "/CN=127.0.0.1" \
+    -addext "subjectAltName=IP:127.0.0.1,DNS:localhost" -keyout "$state/sgd.key" -out "$state/sgd.pem" 2>/dev/null
+  cp "$state/sgd.pem" /usr/local/share/ca-certificates/mirolor-sgd-stub.crt
+  update-ca-certificates >/dev/null
+  cert-sync --quiet /etc/ssl/certs/ca-certificates.crt
+fi
+here=$(cd "$(dirname "$0")/.." && pwd)
+if ! (exec 3<>/dev/tcp/127.0.0.1/8443) 2>/dev/null; then
+  dotnet build -nologo -v:q "$here/stubs/SgdServer/SgdServer.csproj" -o "$state/sgd-server" >/dev/null
+  Kestrel__Certificates__Default__Path="$state/sgd.pem" Kestrel__Certificates__Default__KeyPath="$state/sgd.key" \
+    setsid nohup dotnet "$state/sgd-server/SgdServer.dll" --urls https://localhost:8443 >"$state/sgd-server.log" 2>&1 &
+fi
+wait_port 127.0.0.1 8443 "SGD stand-in"

@@ -3,6 +3,9 @@ using System.IO;
 using System.Linq;
 using Mirolor.Client.Config;
 using Mirolor.Client.Core;
+using Mirolor.Client.NoMachine;
+using Mirolor.Client.NoMachine.Nxs;
+using Mirolor.NoMachine;
 
 using Mirolor.Sgd;
 using Mirolor.Utils;
@@ -39,7 +42,7 @@ namespace Mirolor.Tests
             process = starter.StartTcc(new TccStartInfo { Version = "5.0" });
             Wait.Until(() => File.Exists(Path.Combine(sgd, "5.10.1", "tcc.args")));
             process.Kill();
-            ClientSettings.Edit(c => c.SgdCustomClientVersion = null);
+            ClientSettings.Edit(c => { c.SgdCustomClientVersion = null; c.SgdClientsPath = Path.GetDirectoryName(ClientSettings.TccFolder); });
         }
 
         [Fact]
@@ -58,6 +61,23 @@ namespace Mirolor.Tests
             finally
             {
                 ClientSettings.Edit(c => c.ClientActivationCode = before);
+            }
+        }
+
+        [Fact]
+        public void SessionFileOfEachViewIsBuiltFromItsOwnTemplate()
+        {
+            var folder = Wait.NewFolder();
+            foreach (var (view, session) in new[] { (NXViewType.Desktop, "unix-xdm"), (NXViewType.Web, "web") })
+            {
+                var file = NXSFileBuilder.FromBytes((byte[])NXSResources.ResourceManager.GetObject(view.TemplateResourceName))
+                    .AddOption("MIROLOR_FRONTEND_HOST", "nx1.example").AddOption("MIROLOR_USER", "u7").AddOption("MIROLOR_PWD", "pw")
+                    .Save(Path.Combine(folder, view.Filename));
+                var text = File.ReadAllText(file.FullName);
+                Assert.Contains($"key=\"Session\" value=\"{session}\"", text);
+                Assert.Contains("value=\"nx1.example\"", text);
+                Assert.Contains("key=\"User\" value=\"u7\"", text);
+                Assert.DoesNotContain("MIROLOR_", text);
             }
         }
 

@@ -24,7 +24,7 @@ namespace Mirolor.Tests
         {
             var settings = new JObject
             {
-                ["SgdUrl"] = "http://127.0.0.1:9/",
+                ["SgdUrl"] = Services.Sgd.ToString(),
                 ["UpdateServerBaseUrl"] = "http://127.0.0.1:9/ws/app/settings",
                 ["LogServerBaseUrl"] = "http://127.0.0.1:9/ws/app/client_log",
                 ["ClientActivationCode"] = "STUD01.TEST",
@@ -46,7 +46,13 @@ namespace Mirolor.Tests
                 ["CloudServerType"] = "sgd",
             };
             File.WriteAllText(Path.Combine(FileUtils.GetAssembliesPath(), "sinfonclient.conf"), settings.ToString());
+            var client = Directory.CreateDirectory(Path.Combine(Root, "sgd", "5.60.567")).FullName;
+            File.Copy(Path.Combine(StubsBin, "tcc.exe"), Path.Combine(client, "tcc.exe"));
+            TccFolder = client;
         }
+
+        /// <summary>Where the SGD client stand-in that the client starts records its arguments.</summary>
+        public static readonly string TccFolder;
 
         public static IClientConfiguration Current => ConfigurationFactory.GetClientConfiguration();
 

@@ -4,7 +4,9 @@ using System.IO;
 using System.Net;
 using System.Net.Http;
 using System.Net.Http.Headers;
+using System.Linq;
 using System.Text;
+using Newtonsoft.Json.Linq;
 using Apache.NMS;
 using Apache.NMS.ActiveMQ;
 using Mirolor.Sipp.Api;
@@ -17,6 +19,7 @@ namespace Mirolor.Tests
     {
         public const string Broker = "tcp://127.0.0.1:61613";
         public static readonly Uri Dav = new Uri("http://127.0.0.1:8080/dav/");
+        public static readonly Uri Sgd = new Uri("https://localhost:8443/");
         public const string DavUser = "dav", DavPassword = "davpass";
 
         private static HttpClient DavHttp()
@@ -42,6 +45,16 @@ namespace Mirolor.Tests
             using (var response = http.GetAsync(url).Result)
             {
                 return response.StatusCode == HttpStatusCode.NotFound ? null : response.EnsureSuccessStatusCode().Content.ReadAsByteArrayAsync().Result;
+            }
+        }
+
+        /// <summary>What the SGD stand-in holds for the user: logged in, TCC cookie, emulator sessions.</summary>
+        public static JObject SgdState(string user)
+        {
+            using (var http = new HttpClient())
+            {
+                var all = JArray.Parse(http.GetStringAsync(new Uri(Sgd, "sessions")).Result);
+                return all.OfType<JObject>().FirstOrDefault(o => (string)o["user"] == user);
             }
         }
 

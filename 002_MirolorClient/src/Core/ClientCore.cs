@@ -98,7 +98,15 @@ namespace Mirolor.Client.Core
             uploader.StopUploader();
             sippClient?.StopClient();
             sippClient = null;
-            sgdClient?.StopClient();
+            try
+            {
+                // A session already taken over by another client can no longer be ended.
+                sgdClient?.StopClient();
+            }
+            catch (Exception e)
+            {
+                Log.Warning(e, "Chiusura della sessione SGD non riuscita");
+            }
             sgdClient = null;
             lock (nxSessions)
             {

@@ -6,8 +6,8 @@ namespace Mirolor.Client.NoMachine
     /// </summary>
     public class NXViewType
     {
-        public static readonly NXViewType Desktop = new NXViewType(DefaultNxsFileName, @"MirolorWebNxsTemplate");
-        public static readonly NXViewType Web = new NXViewType(WebSessionNxsFileName, @"MirolorDesktopNxsTemplate");
+        public static readonly NXViewType Desktop = new NXViewType(DefaultNxsFileName, @"MirolorDesktopNxsTemplate");
+        public static readonly NXViewType Web = new NXViewType(WebSessionNxsFileName, @"MirolorWebNxsTemplate");
 
         /// <summary>
         /// These are const values, so they are fixed at compile time and available before the
