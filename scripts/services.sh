@@ -3,12 +3,13 @@
 #   ActiveMQ with a STOMP connector on 127.0.0.1:61613 (the SIPP broker),
 #   nginx with WebDAV on 127.0.0.1:8080/dav/ (user "dav", password "davpass"),
 #   PC/SC for Mono (the client's winscard calls go to pcsclite; no reader, no daemon here),
+#   an SMTP sink (Debian's aiosmtpd, stubs/smtp-sink.py) on 127.0.0.1:2525, user "mail"/"mailpass",
 #   the SGD gateway stand-in (stubs/SgdServer) on https://localhost:8443/ with a certificate that
 #   this script makes and that the machine and Mono trust.
 # Run as root: bash scripts/services.sh   (`.ci/run` calls it before the tests).
 set -euo pipefail
 export DEBIAN_FRONTEND=noninteractive
-packages="mono-devel activemq nginx libnginx-mod-http-dav-ext apache2-utils libpcsclite1"
+packages="mono-devel activemq nginx libnginx-mod-http-dav-ext apache2-utils libpcsclite1 python3-aiosmtpd"
 if ! dpkg -s $packages >/dev/null 2>&1; then
   apt-get update -q
   apt-get install -y -q $packages
@@ -67,3 +68,10 @@ if ! (exec 3<>/dev/tcp/127.0.0.1/8443) 2>/dev/null; then
     setsid nohup dotnet "$state/sgd-server/SgdServer.dll" --urls https://localhost:8443 >"$state/sgd-server.log" 2>&1 &
 fi
 wait_port 127.0.0.1 8443 "SGD stand-in"
+
+# --- SMTP sink
+if ! (exec 3<>/dev/tcp/127.0.0.1/2525) 2>/dev/null; then
+  mkdir -p "$state/mail/tmp" "$state/mail/new" "$state/mail/cur"
+  setsid nohup /usr/bin/python3 "$here/stubs/smtp-sink.py" "$state/mail" >"$state/smtp-sink.log" 2>&1 &
+fi
+wait_port 127.0.0.1 2525 "SMTP sink"

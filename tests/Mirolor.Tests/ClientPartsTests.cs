@@ -55,8 +55,8 @@ namespace Mirolor.Tests
             try
             {
                 channel.SendArgs(new[] { "Mirolor.Client.exe", "--set-client-code=" + code });
-                Wait.Until(() => ClientSettings.Current.ClientActivationCode == code);
-                Assert.Contains(code, File.ReadAllText(Path.Combine(FileUtils.GetAssembliesPath(), "sinfonclient.conf")));
+                Wait.Until(() => File.ReadAllText(Path.Combine(FileUtils.GetAssembliesPath(), "sinfonclient.conf")).Contains(code));
+                Assert.Equal(code, ClientSettings.Current.ClientActivationCode);
             }
             finally
             {

@@ -134,6 +134,27 @@ namespace Mirolor.Tests
         }
 
         [Fact]
+        public void OAuthRepliesCarryTheProviderResponseTypeOrAnError()
+        {
+            var client = StartClient();
+            using (var peer = new SippPeer(user))
+            {
+                var notartel = new OAuthHandler<NotartelAuthCodeRequest, NotartelAuthCodeResponse>(
+                    (request, onSuccess, onError) => onSuccess("codice-1", request.RedirectUri), NotartelAuthCodeResponse.Create);
+                notartel.HandleMessage(new SippMessage(new NotartelAuthCodeRequest { RedirectUri = "http://127.0.0.1/cb" }), client);
+                var success = peer.Next<NotartelAuthCodeResponse>();
+                Assert.Equal(new[] { "codice-1", "http://127.0.0.1/cb" }, new[] { success.AuthCode, success.RealRedirectUri });
+
+                var infocamere = new OAuthHandler<InfocamereAuthCodeRequest, InfocamereAuthCodeResponse>(
+                    (request, onSuccess, onError) => onError("annullato"), InfocamereAuthCodeResponse.Create);
+                infocamere.HandleMessage(new SippMessage(new InfocamereAuthCodeRequest()), client);
+                var error = peer.Next<GenericResponse>();
+                Assert.Equal(new[] { "error", "annullato" }, new[] { error.Type, error.Message });
+            }
+            client.StopClient();
+        }
+
+        [Fact]
         public void BrokerLabelIsTakenFromTheSslHostOnly()
         {
             Assert.Equal("mq1", ActiveMqSippClient.GetMqFromSippBroker("failover:(ssl://mq1.example.it:61617)"));

@@ -131,7 +131,7 @@ namespace Mirolor.Client.Core
             return File.Exists(filePath)
                    && new FileInfo(filePath).Length > 0
                    && !Path.GetFileName(filePath).Equals("thumbs.db", StringComparison.OrdinalIgnoreCase)
-                   && !Path.GetFileName(filePath).Equals(".~lock", StringComparison.OrdinalIgnoreCase)
+                   && !Path.GetFileName(filePath).StartsWith(".~lock", StringComparison.OrdinalIgnoreCase)
                    && !Path.GetFileName(filePath).StartsWith("~$", StringComparison.OrdinalIgnoreCase);
         }
 
