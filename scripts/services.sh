@@ -4,6 +4,8 @@
 #   nginx with WebDAV on 127.0.0.1:8080/dav/ (user "dav", password "davpass"),
 #   PC/SC for Mono (the client's winscard calls go to pcsclite; no reader, no daemon here),
 #   an SMTP sink (Debian's aiosmtpd, stubs/smtp-sink.py) on 127.0.0.1:2525, user "mail"/"mailpass",
+#   the vendor back-end stand-in (stubs/VendorServer) on http://127.0.0.1:8090/, data in
+#   /var/lib/mirolor-stubs/vendor,
 #   the SGD gateway stand-in (stubs/SgdServer) on https://localhost:8443/ with a certificate that
 #   this script makes and that the machine and Mono trust.
 # Run as root: bash scripts/services.sh   (`.ci/run` calls it before the tests).
@@ -75,3 +77,13 @@ if ! (exec 3<>/dev/tcp/127.0.0.1/2525) 2>/dev/null; then
   setsid nohup /usr/bin/python3 "$here/stubs/smtp-sink.py" "$state/mail" >"$state/smtp-sink.log" 2>&1 &
 fi
 wait_port 127.0.0.1 2525 "SMTP sink"
+
+# --- vendor back-end stand-in: settings and version files, update packages, access log
+mkdir -p "$state/vendor/packages"
+# the key the client signs its access log with (RestAccessLogger.Secret)
+printf '%s' '<ACCESS_LOG_HMAC_SECRET>' > "$state/vendor/access-log.key"
+if ! (exec 3<>/dev/tcp/127.0.0.1/8090) 2>/dev/null; then
+  dotnet build -nologo -v:q "$here/stubs/VendorServer/VendorServer.csproj" -o "$state/vendor-server" >/dev/null
+  setsid nohup dotnet "$state/vendor-server/VendorServer.dll" "$state/vendor" --urls http://127.0.0.1:8090 >"$state/vendor-server.log" 2>&1 &
+fi
+wait_port 127.0.0.1 8090 "vendor stand-in"

@@ -11,6 +11,28 @@ namespace Mirolor.Tests
     [CollectionDefinition("client")]
     public class ClientCollection { }
 
+    /// <summary>The vendor back-end stand-in: its answers are the files the tests put in its data folder.</summary>
+    public static class Vendor
+    {
+        public static readonly Uri Base = new Uri("http://127.0.0.1:8090/");
+        public static readonly Uri Settings = new Uri(Base, "ws/app/settings");
+        public const string Data = "/var/lib/mirolor-stubs/vendor";
+
+        /// <summary>Makes the stand-in answer the request of that type and code with the JSON; null removes it.</summary>
+        public static void Answer(string type, string code, string json)
+        {
+            var file = Path.Combine(Directory.CreateDirectory(Path.Combine(Data, type)).FullName, code + ".json");
+            if (json == null) File.Delete(file); else File.WriteAllText(file, json);
+        }
+
+        /// <summary>Publishes an update package and returns its address.</summary>
+        public static Uri Package(string name, byte[] content)
+        {
+            File.WriteAllBytes(Path.Combine(Data, "packages", name), content);
+            return new Uri(Base, "packages/" + name);
+        }
+    }
+
     /// <summary>
     /// The settings file next to the assemblies, written before the client first reads it, pointing
     /// at this machine's servers and stand-ins.
@@ -25,8 +47,8 @@ namespace Mirolor.Tests
             var settings = new JObject
             {
                 ["SgdUrl"] = Services.Sgd.ToString(),
-                ["UpdateServerBaseUrl"] = "http://127.0.0.1:9/ws/app/settings",
-                ["LogServerBaseUrl"] = "http://127.0.0.1:9/ws/app/client_log",
+                ["UpdateServerBaseUrl"] = Vendor.Settings.ToString(),
+                ["LogServerBaseUrl"] = new Uri(Vendor.Base, "ws/app/client_log").ToString(),
                 ["ClientActivationCode"] = "STUD01.TEST",
                 ["ClientId"] = "cli-test",
                 ["SippBrokerUrl"] = Services.Broker,
