@@ -18,12 +18,13 @@ namespace Mirolor.Tests
     public class ClientCoreTests : IDisposable
     {
         private const string User = "mrossi", Password = "segreta";
-        private readonly ClientCore core = new ClientCore();
+        private readonly ClientCore core;
         private readonly BlockingCollection<string> events = new BlockingCollection<string>();
 
         public ClientCoreTests()
         {
             File.Delete(Path.Combine(ClientSettings.TccFolder, "tcc.args"));
+            core = new ClientCore();
             core.OnClientLogin += (s, e) => events.Add("login " + e.ServiceName + " " + e.ServiceUri);
             core.OnClientLogout += (s, e) => events.Add("logout");
             core.OnClientHandshake += (s, e) => events.Add("handshake " + e.Username + " " + e.VnotName);
@@ -68,6 +69,46 @@ namespace Mirolor.Tests
             NextEvent("logout");
             Wait.Until(() => !IsRunning(pid));
             Assert.False((bool)Services.SgdState(User)["loggedIn"]);
+        }
+
+        [Fact]
+        public void ReconnectStartsTheSgdClientAgain()
+        {
+            core.Login(User, Password);
+            var first = TccPid();
+            File.Delete(Path.Combine(ClientSettings.TccFolder, "tcc.pid"));
+            Assert.True(core.RestartClient());
+            var second = TccPid();
+            Assert.NotEqual(first, second);
+            Wait.Until(() => !IsRunning(first));
+            Assert.True(IsRunning(second));
+        }
+
+        [Fact]
+        public void NoMachineModeLogsInWithoutSgdAndOffersTheDesktop()
+        {
+            var errors = new BlockingCollection<Exception>();
+            ClientSettings.Edit(c => c.CloudServerType = "nx");
+            try
+            {
+                var nx = new ClientCore();
+                nx.OnClientLogin += (s, e) => events.Add("login " + e.ServiceName);
+                nx.OnClientException += (s, e) => errors.Add(e.Exception);
+                nx.Login(User, "non-usata");
+                Assert.Equal("login NoMachine", NextEvent("login"));
+                Assert.NotEqual(true, (bool?)Services.SgdState(User)?["loggedIn"]);
+                var desktop = nx.GetWebtops().Single();
+                Assert.Equal("Mirolor", desktop.Application.ApplicationName);
+                Assert.Empty(desktop.Sessions);
+                // the NoMachine player runs on Windows only
+                Assert.False(nx.StartApplication(desktop.Application));
+                Assert.True(errors.TryTake(out _, 5000));
+                nx.Logout();
+            }
+            finally
+            {
+                ClientSettings.Edit(c => c.CloudServerType = "sgd");
+            }
         }
 
         [Fact]
