@@ -88,20 +88,8 @@ namespace Mirolor.Tests
 
         private static string Put(string text) => Services.DavPut(Encoding.UTF8.GetBytes(text));
 
-        private static byte[] Zip(params (string name, string text)[] entries)
-        {
-            using (var buffer = new MemoryStream())
-            {
-                using (var zip = new ZipArchive(buffer, ZipArchiveMode.Create, true))
-                {
-                    foreach (var (name, text) in entries)
-                    {
-                        using (var writer = new StreamWriter(zip.CreateEntry(name).Open())) writer.Write(text);
-                    }
-                }
-                return buffer.ToArray();
-            }
-        }
+        private static byte[] Zip(params (string name, string text)[] entries) =>
+            File.ReadAllBytes(UpdaterTests.Zip(Wait.NewFolder(), entries));
 
         [Fact]
         public void OpenFileAndBrowseToDownloadThenHandTheFileOrAddressToTheShell()

@@ -8,9 +8,6 @@ namespace Mirolor.Tests
 {
     public class UpdaterTests
     {
-        internal static string NewFolder() =>
-            Directory.CreateDirectory(Path.Combine(Path.GetTempPath(), Guid.NewGuid().ToString())).FullName;
-
         internal static string Zip(string folder, params (string name, string text)[] entries)
         {
             var path = Path.Combine(folder, "package.zip");
@@ -27,7 +24,7 @@ namespace Mirolor.Tests
         [Fact]
         public void UpdaterParsesItsArgumentsAndExtractsThePackageIntoTheOutputFolder()
         {
-            var work = NewFolder();
+            var work = Wait.NewFolder();
             var output = Directory.CreateDirectory(Path.Combine(work, "out")).FullName;
             var package = Zip(work, ("Mirolor.Client.exe", "new"), ("lib/Mirolor.Sipp.dll", "sipp"));
             var args = new InstallerArgumentParser().ParseArguments(new[]
@@ -46,7 +43,7 @@ namespace Mirolor.Tests
         [Fact]
         public void PackageEntryThatEscapesTheOutputFolderIsRefused()
         {
-            var work = NewFolder();
+            var work = Wait.NewFolder();
             var output = Directory.CreateDirectory(Path.Combine(work, "out")).FullName;
             var package = Zip(work, ("../evil.txt", "x"));
             Assert.Throws<IOException>(() => new UpdateInstaller().DoUpdate(package, output));
@@ -56,7 +53,7 @@ namespace Mirolor.Tests
         [Fact]
         public void InstallerRefusesMissingPackageOrOutputFolder()
         {
-            var work = NewFolder();
+            var work = Wait.NewFolder();
             var empty = Path.Combine(work, "empty.zip");
             File.WriteAllBytes(empty, new byte[0]);
             Assert.Throws<ArgumentException>(() => new UpdateInstaller().DoUpdate(Path.Combine(work, "none.zip"), work));

@@ -72,6 +72,8 @@ namespace Mirolor.Client.Core
 
         private Uri ServiceUri => configuration.IsNoMachineMode() ? null : configuration.SgdUrl;
 
+        private ClientUpdateEventArgs CurrentService() => new ClientUpdateEventArgs { ServiceName = ServiceName, ServiceUri = ServiceUri };
+
         #region login and logout
 
         public void Login(string username, string password)
@@ -85,7 +87,7 @@ namespace Mirolor.Client.Core
             }
             loginId = Guid.NewGuid().ToString();
             UserLoginTracer.Instance.Login(loginId, username, DateTime.Now);
-            OnClientLogin?.Invoke(this, new ClientUpdateEventArgs { ServiceName = ServiceName, ServiceUri = ServiceUri });
+            OnClientLogin?.Invoke(this, CurrentService());
             StartSipp(username, password);
         }
 
@@ -128,7 +130,7 @@ namespace Mirolor.Client.Core
                     handshakeTimer?.Dispose();
                     StartSippConnection(sippClient);
                 }
-                OnClientSessionUpdate?.Invoke(this, new ClientUpdateEventArgs { ServiceName = ServiceName, ServiceUri = ServiceUri });
+                OnClientSessionUpdate?.Invoke(this, CurrentService());
                 return true;
             }
             catch (Exception e)
@@ -208,7 +210,7 @@ namespace Mirolor.Client.Core
                     if (main != null)
                     {
                         sgdClient.StartEmulatorSession(main, tryResume: true);
-                        OnClientSessionUpdate?.Invoke(this, new ClientUpdateEventArgs { ServiceName = ServiceName, ServiceUri = ServiceUri });
+                        OnClientSessionUpdate?.Invoke(this, CurrentService());
                         return true;
                     }
                     Log.Information("Applicazione principale {name} non trovata", configuration.SgdMainApplicationName);
@@ -274,7 +276,7 @@ namespace Mirolor.Client.Core
             try
             {
                 action();
-                OnClientSessionUpdate?.Invoke(this, new ClientUpdateEventArgs { ServiceName = ServiceName, ServiceUri = ServiceUri });
+                OnClientSessionUpdate?.Invoke(this, CurrentService());
                 return true;
             }
             catch (Exception e)
