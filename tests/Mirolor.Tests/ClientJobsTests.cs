@@ -227,6 +227,10 @@ namespace Mirolor.Tests
                 ExportFileUrl = Put("<export dir=\"%tmp%\"/>"), BeforeFileUrl = Put("<before/>"),
             });
             Assert.Equal(Mirolor.Client.Properties.Resources.ErrFedraNotFound, client.NextError().Message);
+            var export = Directory.EnumerateFiles(LoggedInClient.TempRoot, "fedraExport.xml", SearchOption.AllDirectories)
+                .Single(f => File.Exists(Path.Combine(Path.GetDirectoryName(f), "fedraBefore.xml")));
+            Assert.Equal("fedra", Path.GetFileName(Path.GetDirectoryName(export)));
+            Assert.Equal("script", File.ReadAllText(Path.Combine(Path.GetDirectoryName(export), "fedraScript.vbs")));
         }
 
         [Fact]
