@@ -12,7 +12,10 @@ namespace Mirolor.Sgd
         /// Avvia il TCC client con le informazioni di avvio inizializzate.
         /// </summary>
         /// <param name="tccStartInfo">informazioni di start del TCC client</param>
-        /// <returns>il processo del TCC client avviato, così che il chiamante possa tenerne traccia</returns>
+        /// <returns>il processo del TCC client avviato</returns>
+        /// <remarks>
+        /// Returns the started process so the caller can keep hold of it.
+        /// </remarks>
         Process StartTcc(TccStartInfo tccStartInfo);
     }
 }

@@ -100,7 +100,7 @@ namespace Mirolor.Tests
             // Mono has no working shell-open on Linux, so the hand-off ends in the client's error event.
             Assert.IsType<Win32Exception>(client.NextError());
             Assert.Equal("contenuto dell'atto", File.ReadAllText(LoggedInClient.FindUnderTemp(name)));
-            Assert.Null(Services.DavGet(url));
+            Wait.Until(() => Services.DavGet(url) == null); // the delete is not awaited
 
             client.Peer.Send(new BrowseTo { Url = "https://www.example.it/pratica?id=7" });
             Assert.IsType<Win32Exception>(client.NextError());

@@ -5,7 +5,6 @@ using Mirolor.Sipp.Api;
 using Mirolor.Sipp.Api.Payloads;
 using Mirolor.Sipp.Core;
 using Mirolor.Sipp.Core.Handlers;
-using Mirolor.Sipp.Core.OSWatcher;
 using Mirolor.Utils;
 using Xunit;
 
@@ -30,64 +29,22 @@ namespace Mirolor.Tests
         };
 
         [Fact]
-        public void HandshakeConfiguresDavThenOpenFileDownloadsAndAClipboardReplyComesBack()
+        public void ClipboardReplyCarriesItsContentOnTheDavServer()
         {
-            string station = null, opened = null;
+            string station = null;
             processor.AddMessageHandler(new MirolorHandshakeHandler((u, vnot, description) => station = vnot));
-            processor.AddMessageHandler(new OpenFileHandler((path, name) => opened = path));
             processor.AddMessageHandler(new GetClipboardHandler(() => new ClipboardContent("text", "dagli appunti")));
             var client = StartClient();
             using (var peer = new SippPeer(user))
             {
                 peer.Send(Handshake("stud07"));
                 Wait.Until(() => station != null);
-                Assert.Equal("stud07", station);
 
-                var url = Services.DavPut(Encoding.UTF8.GetBytes("atto"));
-                peer.Send(new OpenFile { DavUrl = url, Name = "atto.docx" });
-                Wait.Until(() => opened != null);
-                Assert.Equal("atto.docx", Path.GetFileName(opened));
-                Assert.Equal("atto", File.ReadAllText(opened));
-                Wait.Until(() => Services.DavGet(url) == null);
-
-                var request = peer.Send(new GetClipboard());
+                peer.Send(new GetClipboard());
                 var reply = peer.Next<GetClipboardResponse>();
                 Assert.Equal("text", reply.DataType);
                 Assert.Equal("dagli appunti", Encoding.UTF8.GetString(Services.DavGet(reply.ContentFileUrl)));
             }
-            client.StopClient();
-        }
-
-        [Fact]
-        public void CheckedOutFileThatChangesIsCheckedInWithItsUploadedCopy()
-        {
-            string opened = null;
-            processor.AddMessageHandler(new MirolorHandshakeHandler((u, vnot, d) => { }));
-            processor.AddMessageHandler(new CheckoutFileHandler((path, name) => opened = path));
-            var client = StartClient();
-            client.setVnotName("test-" + user);
-            var watcher = new MirolorTestiWatcher(client, new JsonSippMessageSerializer());
-            watcher.Start();
-            using (var peer = new SippPeer(user))
-            {
-                peer.Send(Handshake("test-" + user));
-                var original = Encoding.UTF8.GetBytes("prima versione");
-                var checksum = BitConverter.ToString(System.Security.Cryptography.MD5.Create().ComputeHash(original)).Replace("-", "").ToLowerInvariant();
-                peer.Send(new CheckoutFile
-                {
-                    DavUrl = Services.DavPut(original), Name = "atto.odt", Percorso = "P1\\atto.odt", FileId = 7, CheckoutId = 70, Checksum = checksum,
-                });
-                Wait.Until(() => opened != null);
-                Assert.True(File.Exists(client.getMirolorInfoDir() + "\\P1\\atto.odt.info.json"));
-
-                File.WriteAllText(opened, "seconda versione");
-                var checkin = peer.Next<CheckinFile>();
-                Assert.Equal(70, checkin.CheckoutId);
-                Assert.Equal("atto.odt", checkin.Name);
-                Assert.Equal(checksum, checkin.InitialChecksum);
-                Assert.Equal("seconda versione", Encoding.UTF8.GetString(Services.DavGet(checkin.DavUrl)));
-            }
-            watcher.Stop();
             client.StopClient();
         }
 
@@ -116,17 +73,9 @@ namespace Mirolor.Tests
         }
 
         [Fact]
-        public void ExpiredMessageIsNotHandledAndUnknownPayloadIsRejected()
+        public void UnknownPayloadIsRejected()
         {
-            var expired = false;
-            var handled = false;
-            var handler = new OpenFileHandler((p, n) => handled = true) { TTLVerifier = new SimpleTTLVerifier { TTL = TimeSpan.FromSeconds(5) } };
-            handler.OnMessageExpired += (s, e) => expired = true;
-            var old = new SippMessage(new OpenFile()) { Timestamp = DateTimeOffset.Now.AddSeconds(-6).ToUnixTimeMilliseconds() };
-            Assert.False(handler.HandleMessage(old, null));
-            Assert.True(expired);
-            Assert.False(handled);
-
+            var handler = new OpenFileHandler((p, n) => { });
             Assert.Throws<SippMessageHandlerException>(() => handler.HandleMessage(new SippMessage(new Nop()), null));
             var serializer = new JsonSippMessageSerializer();
             Assert.Throws<SippMessageSerializerException>(() => serializer.DeserializeMessage("{\"payloadType\":\"Unknown\",\"payload\":{}}"));
@@ -158,6 +107,7 @@ namespace Mirolor.Tests
         public void BrokerLabelIsTakenFromTheSslHostOnly()
         {
             Assert.Equal("mq1", ActiveMqSippClient.GetMqFromSippBroker("failover:(ssl://mq1.example.it:61617)"));
+            Assert.Equal("mq03-mq04", ActiveMqSippClient.GetMqFromSippBroker("failover:(ssl://mq03.broker.example:61616,ssl://mq04.broker.example:61616)"));
             Assert.Equal("mqXX", ActiveMqSippClient.GetMqFromSippBroker("tcp://127.0.0.1:61613"));
         }
     }

@@ -64,6 +64,7 @@ namespace Mirolor.Tests
                 "--program-name", "MIROLOR Client", "--output-path", client.Folder,
                 "--launch-after", client.GetProcessExecutable(), "--install-package-path", package,
             });
+            Assert.Equal("MIROLOR Client", arguments.ProgramName);
             new ProcessWaiter().WaitForProcess(arguments.LaunchAfter);
             new UpdateInstaller().DoUpdate(arguments.InstallPackagePath, arguments.OutputPath);
             Process.Start(new ProcessStartInfo("chmod", "+x " + arguments.LaunchAfter) { UseShellExecute = false }).WaitForExit();

@@ -22,25 +22,6 @@ namespace Mirolor.Tests
         }
 
         [Fact]
-        public void UpdaterParsesItsArgumentsAndExtractsThePackageIntoTheOutputFolder()
-        {
-            var work = Wait.NewFolder();
-            var output = Directory.CreateDirectory(Path.Combine(work, "out")).FullName;
-            var package = Zip(work, ("Mirolor.Client.exe", "new"), ("lib/Mirolor.Sipp.dll", "sipp"));
-            var args = new InstallerArgumentParser().ParseArguments(new[]
-            {
-                "--program-name", "Mirolor.Client", "--output-path", output,
-                "--launch-after", Path.Combine(output, "Mirolor.Client.exe"), "--install-package-path", package,
-            });
-            Assert.Equal("Mirolor.Client", args.ProgramName);
-
-            new UpdateInstaller().DoUpdate(args.InstallPackagePath, args.OutputPath);
-
-            Assert.Equal("new", File.ReadAllText(Path.Combine(output, "Mirolor.Client.exe")));
-            Assert.Equal("sipp", File.ReadAllText(Path.Combine(output, "lib", "Mirolor.Sipp.dll")));
-        }
-
-        [Fact]
         public void PackageEntryThatEscapesTheOutputFolderIsRefused()
         {
             var work = Wait.NewFolder();

@@ -321,7 +321,7 @@ namespace Mirolor.Sipp.Core
                     // Groups[0] is the whole match, so indexing runs from 1.
                     for (int i = 1; i < mymatch.Groups.Count; i++)
                     {
-                        if (i > 1) { send2sipp += "-"; }
+                        if (send2sipp != "") { send2sipp += "-"; }
                         send2sipp += mymatch.Groups[i].Value.Replace("ssl://", "");
                     }
                 }
