@@ -7,7 +7,10 @@
 #   the vendor back-end stand-in (stubs/VendorServer) on http://127.0.0.1:8090/, data in
 #   /var/lib/mirolor-stubs/vendor,
 #   the SGD gateway stand-in (stubs/SgdServer) on https://localhost:8443/ with a certificate that
-#   this script makes and that the machine and Mono trust.
+#   this script makes and that the machine and Mono trust,
+#   the PCT one-time-password stand-in (stubs/pct-otp.py) on https://localhost:8444/ with the same
+#   certificate, asking for the client certificate that this script makes for the tests
+#   (/var/lib/mirolor-stubs/pct-client.{pfx,cer}, CN = a codice fiscale, PKCS#12 password "pct").
 # Run as root: bash scripts/services.sh   (`.ci/run` calls it before the tests).
 set -euo pipefail
 export DEBIAN_FRONTEND=noninteractive
@@ -70,6 +73,20 @@ if ! (exec 3<>/dev/tcp/127.0.0.1/8443) 2>/dev/null; then
     setsid nohup dotnet "$state/sgd-server/SgdServer.dll" --urls https://localhost:8443 >"$state/sgd-server.log" 2>&1 &
 fi
 wait_port 127.0.0.1 8443 "SGD stand-in"
+
+# --- PCT one-time-password stand-in: HTTPS with the certificate above, trusting one client certificate
+if [ ! -f "$state/pct-client.pfx" ]; then
+  openssl req -x509 -newkey rsa:2048 -nodes -days 3650 -subj "/CN=RSSMRA80A01H501U" \
+    -addext "extendedKeyUsage=clientAuth" -keyout "$state/pct-client.key" -out "$state/pct-client.pem" 2>/dev/null
+  openssl x509 -in "$state/pct-client.pem" -outform der -out "$state/pct-client.cer"
+  # Mono reads PKCS#12 files sealed with SHA-1 and 3DES, not OpenSSL 3's default AES
+  openssl pkcs12 -export -in "$state/pct-client.pem" -inkey "$state/pct-client.key" -passout pass:pct \
+    -keypbe PBE-SHA1-3DES -certpbe PBE-SHA1-3DES -macalg sha1 -out "$state/pct-client.pfx"
+fi
+if ! (exec 3<>/dev/tcp/127.0.0.1/8444) 2>/dev/null; then
+  setsid nohup /usr/bin/python3 "$here/stubs/pct-otp.py" "$state/sgd.pem" "$state/sgd.key" "$state/pct-client.pem" >"$state/pct-otp.log" 2>&1 &
+fi
+wait_port 127.0.0.1 8444 "PCT stand-in"
 
 # --- SMTP sink
 if ! (exec 3<>/dev/tcp/127.0.0.1/2525) 2>/dev/null; then

@@ -1,9 +1,11 @@
 using System;
 using System.Collections.Concurrent;
 using System.ComponentModel;
+using System.Diagnostics;
 using System.IO;
 using System.IO.Compression;
 using System.Linq;
+using System.Security.Cryptography.X509Certificates;
 using System.Text;
 using Mirolor.Client.Config;
 using Mirolor.Client.Core;
@@ -255,6 +257,45 @@ namespace Mirolor.Tests
             client.Peer.Send(new PctLogin { CodiceFiscale = "RSSMRA80A01H501U" });
             var reply = client.Peer.Next<GenericResponse>();
             Assert.Equal(new[] { "error", "Errore durante il recupero dell'OTP Notartel" }, new[] { reply.Type, reply.Message });
+        }
+
+        [Fact]
+        public void PctLoginAnswersWithAOneTimePasswordForTheCertificateInTheUserStore()
+        {
+            const string pct = "/var/lib/mirolor-stubs/pct-client";
+            var keypairs = Path.Combine(Environment.GetFolderPath(Environment.SpecialFolder.ApplicationData), ".mono", "keypairs");
+            var keysBefore = Directory.Exists(keypairs) ? Directory.GetFiles(keypairs) : new string[0];
+            Certmgr("-importKey -c -p pct My " + pct + ".pfx");
+            Certmgr("-add -c My " + pct + ".cer");
+            try
+            {
+                ClientSettings.Edit(c => c.PctOtpUrl = new Uri("https://localhost:8444/otp"));
+                var request = client.Peer.Send(new PctLogin { CodiceFiscale = "RSSMRA80A01H501U" });
+                var reply = client.Peer.NextMessage<PctLoginResponse>();
+                var first = (PctLoginResponse)reply.Payload;
+                Assert.Equal(request.MessageId, reply.ReplyOfId);
+                Assert.Equal("RSSMRA80A01H501U", first.User);
+                Assert.NotEmpty(first.Passwd);
+
+                client.Peer.Send(new PctLogin { CodiceFiscale = "RSSMRA80A01H501U" });
+                Assert.NotEqual(first.Passwd, client.Peer.Next<PctLoginResponse>().Passwd);
+            }
+            finally
+            {
+                var store = new X509Store(StoreName.My, StoreLocation.CurrentUser);
+                store.Open(OpenFlags.ReadWrite);
+                store.Remove(new X509Certificate2(pct + ".cer"));
+                store.Close();
+                foreach (var key in Directory.GetFiles(keypairs).Except(keysBefore)) File.Delete(key);
+            }
+        }
+
+        private static void Certmgr(string arguments)
+        {
+            var certmgr = Process.Start(new ProcessStartInfo("certmgr", arguments) { UseShellExecute = false, RedirectStandardOutput = true });
+            certmgr.StandardOutput.ReadToEnd();
+            certmgr.WaitForExit();
+            Assert.Equal(0, certmgr.ExitCode);
         }
 
         [Fact]

@@ -88,12 +88,14 @@ namespace Mirolor.Tests
         }
 
         /// <summary>The next message of type T from the client, skipping others; fails after the timeout.</summary>
-        public T Next<T>(int seconds = 20) where T : class, ISippPayload
+        public T Next<T>(int seconds = 20) where T : class, ISippPayload => (T)NextMessage<T>(seconds).Payload;
+
+        public SippMessage NextMessage<T>(int seconds = 20) where T : class, ISippPayload
         {
             var until = DateTime.UtcNow.AddSeconds(seconds);
             while (received.TryTake(out var message, Math.Max(0, (int)(until - DateTime.UtcNow).TotalMilliseconds)))
             {
-                if (message.Payload is T payload) return payload;
+                if (message.Payload is T) return message;
             }
             throw new TimeoutException("Nessun " + typeof(T).Name + " dal client");
         }
