@@ -172,7 +172,8 @@ namespace Mirolor.Sgd
 
         /// <summary>
         /// Order matters: authenticate, configure TCC, start TCC, launch the process, and only then
-        /// publish CurrentSession. If any step throws, CurrentSession keeps its previous value.
+        /// publish CurrentSession. If any step after authentication throws, the new server session is
+        /// ended and CurrentSession keeps its previous value.
         /// </summary>
         public void StartClient(ITccStarter tccStarter, string username, string password, string clientId, string locale = "it")
         {
@@ -183,17 +184,26 @@ namespace Mirolor.Sgd
             var responseUserSession = WebtopSessionService.authenticate(username, password, clientId, locale);
             var userSession = UserSessionParser.ParseResponse(responseUserSession);
 
-            // The TCC configuration must be set on the new cookie before startTCC is called for
-            // it.
-            WebtopSessionService.setTCCConfiguration(userSession.SessionCookie, UserAgent, new Uri(BaseServerUrl, "sgd/tcc").ToString(), Version, "java");
+            try
+            {
+                // The TCC configuration must be set on the new cookie before startTCC is called for
+                // it.
+                WebtopSessionService.setTCCConfiguration(userSession.SessionCookie, UserAgent, new Uri(BaseServerUrl, "sgd/tcc").ToString(), Version, "java");
 
-            // Avvio una sessione attraverso una chiamata SOAP
-            var responseStart = WebtopSessionService.startTCC(userSession.SessionCookie, "", "", "");
-            // Kept so RestartTccClient can relaunch the process without authenticating again.
-            CurrentSessionStartInfo = TccStartInfoParser.ParseResponse(responseStart);
+                // Avvio una sessione attraverso una chiamata SOAP
+                var responseStart = WebtopSessionService.startTCC(userSession.SessionCookie, "", "", "");
+                // Kept so RestartTccClient can relaunch the process without authenticating again.
+                CurrentSessionStartInfo = TccStartInfoParser.ParseResponse(responseStart);
 
-            // Avvio un processo che esegue il TCC
-            TccProcess = tccStarter.StartTcc(CurrentSessionStartInfo);
+                // Avvio un processo che esegue il TCC
+                TccProcess = tccStarter.StartTcc(CurrentSessionStartInfo);
+            }
+            catch
+            {
+                // The session just authenticated is ended, so it does not stay open on the server.
+                WebtopSessionService.endSession(userSession.SessionCookie, true);
+                throw;
+            }
 
             // Assigned last, so a failed start never leaves a half-open session visible to other
             // calls.
@@ -249,7 +259,7 @@ namespace Mirolor.Sgd
 
         /// <summary>
         /// Failures from Kill, such as a process that has already exited, are swallowed; the
-        /// reference is cleared either way.
+        /// process is disposed and the reference cleared either way.
         /// </summary>
         private void KillTccProcess()
         {
@@ -266,6 +276,7 @@ namespace Mirolor.Sgd
             }
             finally
             {
+                TccProcess?.Dispose();
                 TccProcess = null;
             }
         }

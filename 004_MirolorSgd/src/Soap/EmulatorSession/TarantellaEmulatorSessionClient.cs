@@ -413,7 +413,7 @@ namespace Mirolor.Sgd.Soap.EmulatorSession
         {
             if ((endpointConfiguration == EndpointConfiguration.emulatorsession))
             {
-                return new System.ServiceModel.EndpointAddress("http://gateway-host.example/axis/services/document/emulatorsession");
+                return new System.ServiceModel.EndpointAddress("https://gateway-host.example/axis/services/document/emulatorsession");
             }
             throw new System.InvalidOperationException(string.Format("L\'endpoint denominato \'{0}\' non è stato trovato.", endpointConfiguration));
         }

@@ -235,7 +235,7 @@ namespace Mirolor.Sgd.Soap.WebtopContent {
         
         private static System.ServiceModel.EndpointAddress GetEndpointAddress(EndpointConfiguration endpointConfiguration) {
             if ((endpointConfiguration == EndpointConfiguration.webtopcontent)) {
-                return new System.ServiceModel.EndpointAddress("http://webtop.example/axis/services/document/webtopcontent");
+                return new System.ServiceModel.EndpointAddress("https://webtop.example/axis/services/document/webtopcontent");
             }
             throw new System.InvalidOperationException(string.Format("L\'endpoint denominato \'{0}\' non è stato trovato.", endpointConfiguration));
         }
