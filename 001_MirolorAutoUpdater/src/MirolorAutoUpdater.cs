@@ -47,7 +47,7 @@ namespace Mirolor.AutoUpdater
         /// <inheritdoc />
         public void Start(Uri updateUrl, Version currentVersion, string programName, ExitCallback exitCallback, string machine = null, String ?clientId = null)
         {
-            Log.Information("AutoUpdate_Start MACHINE=" + machine + ", baseVersion="+ currentVersion.ToString());
+            Log.Information("AutoUpdate_Start MACHINE=" + machine + ", baseVersion="+ currentVersion);
             if (updateUrl == null) { throw new ArgumentNullException(nameof(updateUrl)); }
             if (currentVersion == null) { throw new ArgumentNullException(nameof(currentVersion)); }
             if (exitCallback == null) { throw new ArgumentNullException(nameof(exitCallback)); }

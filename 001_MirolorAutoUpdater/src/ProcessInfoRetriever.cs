@@ -19,7 +19,10 @@ namespace Mirolor.AutoUpdater
 
         public String GetProcessExecutable()
         {
-            return Process.GetCurrentProcess().MainModule.FileName;
+            using (var process = Process.GetCurrentProcess())
+            {
+                return process.MainModule.FileName;
+            }
         }
     }
 }
