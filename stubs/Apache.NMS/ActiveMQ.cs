@@ -93,6 +93,8 @@ namespace Apache.NMS.ActiveMQ
             tcp.Close();
         }
 
+        public void Close() => Stop();
+
         public ISession CreateSession(AcknowledgementMode mode) => new Session(this);
 
         internal MessageConsumer Subscribe(string destination)

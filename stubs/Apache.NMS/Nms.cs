@@ -15,6 +15,7 @@ namespace Apache.NMS
         event ExceptionListener ExceptionListener;
         void Start();
         void Stop();
+        void Close();
         ISession CreateSession(AcknowledgementMode mode);
     }
 

@@ -122,6 +122,17 @@ namespace Mirolor.Tests
             var checkin = client.Peer.Next<CheckinFile>();
             Assert.Equal(110, checkin.CheckoutId);
             Assert.Equal("bozza corretta", Encoding.UTF8.GetString(Services.DavGet(checkin.DavUrl)));
+
+            // Closed unchanged: one check-in, with no upload, asks for the file's deletion.
+            Wait.Until(() => File.Exists(Path.Combine(testi, "testiInfo", "P9", name + ".history.json")));
+            var lockFile = Path.Combine(testi, "testi", "P9", ".~lock." + name + "#");
+            File.WriteAllText(lockFile, "");
+            System.Threading.Thread.Sleep(2000); // the watcher must see the lock before it goes
+            File.Delete(lockFile);
+            var closed = client.Peer.Next<CheckinFile>();
+            Assert.True(closed.RequestFileDeleteOnSuccess);
+            Assert.Null(closed.DavUrl);
+            Assert.Throws<TimeoutException>(() => client.Peer.Next<CheckinFile>(3));
         }
 
         [Fact]

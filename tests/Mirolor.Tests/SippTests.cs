@@ -73,10 +73,12 @@ namespace Mirolor.Tests
         }
 
         [Fact]
-        public void UnknownPayloadIsRejected()
+        public void UnknownPayloadIsRejectedAndAnExpiredOneDropped()
         {
             var handler = new OpenFileHandler((p, n) => { });
             Assert.Throws<SippMessageHandlerException>(() => handler.HandleMessage(new SippMessage(new Nop()), null));
+            var expired = new SippMessage(new OpenFile()) { Timestamp = DateTimeOffset.Now.AddMinutes(-5).ToUnixTimeMilliseconds() };
+            Assert.True(handler.HandleMessage(expired, null)); // dropped, with no one listening for expiries
             var serializer = new JsonSippMessageSerializer();
             Assert.Throws<SippMessageSerializerException>(() => serializer.DeserializeMessage("{\"payloadType\":\"Unknown\",\"payload\":{}}"));
             Assert.Throws<SippMessageSerializerException>(() => serializer.DeserializeMessage("[]"));

@@ -84,62 +84,65 @@ namespace Mirolor.Sipp.Core
         /// </summary>
         public void StartClient()
         {
-            // Tears down any previous connection first, so calling StartClient again reconnects
-            // instead of leaving two listeners attached.
-            StopClient();
-            try
+            while (true)
             {
-                // Topic advisories are switched off so the connection does not subscribe to broker
-                // advisory topics it never reads.
-                var factory = new ConnectionFactory
+                // Tears down any previous connection first, so calling StartClient again reconnects
+                // instead of leaving two listeners attached.
+                StopClient();
+                try
                 {
-                    BrokerUri = new Uri(configuration.BrokerUri),
-                    UserName = configuration.Username,
-                    Password = configuration.Password,
-                    WatchTopicAdvisories = false
-                };
+                    // Topic advisories are switched off so the connection does not subscribe to broker
+                    // advisory topics it never reads.
+                    var factory = new ConnectionFactory
+                    {
+                        BrokerUri = new Uri(configuration.BrokerUri),
+                        UserName = configuration.Username,
+                        Password = configuration.Password,
+                        WatchTopicAdvisories = false
+                    };
 
-                connection = factory.CreateConnection();
-                connection.ExceptionListener += exc => Log.Error(exc, "Errore OpenWire");
-                // The protocol version is only readable on the concrete ActiveMQ connection; any
-                // other IConnection records "0" in the environment variable.
-                if (connection is Connection)
-                {
-                    Connection cn = (Connection)connection as Connection;
-                    // The value combines the broker host label with the protocol version, e.g.
-                    // "mq1-..." for a broker matching the pattern, or "mqXX-..." when nothing
-                    // matches.
-                    string sippProto = GetMqFromSippBroker(this.configuration.BrokerUri) + "-" + cn.ProtocolVersion.ToString();
-                    Environment.SetEnvironmentVariable("MirolorProtocolVersion", sippProto);
+                    connection = factory.CreateConnection();
+                    connection.ExceptionListener += exc => Log.Error(exc, "Errore OpenWire");
+                    // The protocol version is only readable on the concrete ActiveMQ connection; any
+                    // other IConnection records "0" in the environment variable.
+                    if (connection is Connection)
+                    {
+                        Connection cn = (Connection)connection as Connection;
+                        // The value combines the broker host label with the protocol version, e.g.
+                        // "mq1-..." for a broker matching the pattern, or "mqXX-..." when nothing
+                        // matches.
+                        string sippProto = GetMqFromSippBroker(this.configuration.BrokerUri) + "-" + cn.ProtocolVersion.ToString();
+                        Environment.SetEnvironmentVariable("MirolorProtocolVersion", sippProto);
+                    }
+                    else
+                    {
+                        Environment.SetEnvironmentVariable("MirolorProtocolVersion", "0");
+                    }
+                    // Starting the connection before the consumer is created lets messages flow as
+                    // soon as the listener is attached.
+                    connection.Start();
+
+                    session = connection.CreateSession(AcknowledgementMode.AutoAcknowledge);
+                    // Both destinations are topics, not queues, despite the configuration names; only
+                    // subscribers connected at send time receive a message.
+                    producer = session.CreateProducer(session.GetTopic(configuration.SendQueue));
+                    consumer = session.CreateConsumer(session.GetTopic(configuration.ReceiveQueue));
+                    // The listener runs on the broker client's dispatch thread; ProcessActiveMQMessage
+                    // catches everything so one bad message never stops delivery.
+                    consumer.Listener += msg => ProcessActiveMQMessage(msg);
+
+                    // The processor is (re)started last, so messages arriving before this point are
+                    // dropped by ProcessMessage's cancellation check.
+                    processor.StartProcessor();
+                    return;
                 }
-                else
+                catch (Exception e)
                 {
-                    Environment.SetEnvironmentVariable("MirolorProtocolVersion", "0");
+                    Log.Error(e, "Errore in StartClient");
+                    // On any failure it waits 5 seconds and tries again, so an unreachable broker
+                    // keeps this call blocked until it can be reached.
+                    Thread.Sleep(TimeSpan.FromSeconds(5));
                 }
-                // Starting the connection before the consumer is created lets messages flow as
-                // soon as the listener is attached.
-                connection.Start();
-
-                session = connection.CreateSession(AcknowledgementMode.AutoAcknowledge);
-                // Both destinations are topics, not queues, despite the configuration names; only
-                // subscribers connected at send time receive a message.
-                producer = session.CreateProducer(session.GetTopic(configuration.SendQueue));
-                consumer = session.CreateConsumer(session.GetTopic(configuration.ReceiveQueue));
-                // The listener runs on the broker client's dispatch thread; ProcessActiveMQMessage
-                // catches everything so one bad message never stops delivery.
-                consumer.Listener += msg => ProcessActiveMQMessage(msg);
-
-                // The processor is (re)started last, so messages arriving before this point are
-                // dropped by ProcessMessage's cancellation check.
-                processor.StartProcessor();
-            }
-            catch (Exception e)
-            {
-                Log.Error(e, "Errore in StartClient");
-                // On any failure it waits 5 seconds and retries by recursion, so an unreachable
-                // broker keeps this call blocked and grows the stack with each attempt.
-                Thread.Sleep(TimeSpan.FromSeconds(5));
-                StartClient();
             }
         }
 
@@ -188,11 +191,11 @@ namespace Mirolor.Sipp.Core
         /// </summary>
         public void StopClient()
         {
-            // Only the connection is stopped; session, producer and consumer are dropped by
-            // clearing the references.
+            // Closing the connection also closes its session, producer and consumer; the
+            // references are then cleared.
             try
             {
-                connection?.Stop();
+                connection?.Close();
             }
             catch (Exception e)
             {

@@ -57,7 +57,7 @@ namespace Mirolor.Sipp.Core
             if (ret)
             {
                 ret = ret && deleteWithoutRaisingException(pathInfo) ;
-                ret = ret && deleteWithoutRaisingException(pathHistory);
+                ret = deleteWithoutRaisingException(pathHistory) && ret;
             }
 
             // Logged whether or not all deletions succeeded; the return value tells which.

@@ -166,7 +166,7 @@ namespace Mirolor.Sipp.Core
         {
             // Each upload gets a new GUID name under the base address, so uploads never overwrite
             // each other.
-            return new Uri(configuration.BaseAddress, Guid.NewGuid().ToString()).ToString();
+            return new Uri(configuration.BaseAddress.ToString().TrimEnd('/') + "/" + Guid.NewGuid()).ToString();
         }
     }
 }

@@ -28,6 +28,11 @@ namespace Mirolor.Sipp.Core.Handlers
             Log.Information("Export fedra {codiceFedra} in {tmpPath}", payload.CodiceFedra, exportRoot);
 
             var exportInfo = new FedraExportInfo(payload.Notaio, payload.CodiceFedra, exportRoot);
+            if (!IsWithin(exportInfo.GetPraticaPath(), exportRoot))
+            {
+                Log.Warning("Export fedra: codice fedra non valido {codiceFedra}", payload.CodiceFedra);
+                return false;
+            }
 
             context.GetDavClient().GetAndDelete(payload.BeforeFileUrl, exportInfo.GetBeforePath());
             context.GetDavClient().GetAndDelete(payload.ExportFileUrl, exportInfo.GetExportPath());

@@ -90,8 +90,7 @@ namespace Mirolor.Sipp.Core.Handlers
         where T : ISippPayload
     {
         /// <summary>
-        /// Raised with no subscribers it throws NullReferenceException, so at least one handler
-        /// must be attached before an expired message arrives.
+        /// Raised for each expired message before it is dropped.
         /// </summary>
         public event EventHandler OnMessageExpired;
         
@@ -117,10 +116,9 @@ namespace Mirolor.Sipp.Core.Handlers
                 if(TTLVerifier.IsExpired(message))
                 {
                     Serilog.Log.Warning("Scarto messaggio scaduto: {timestamp} {payload}", message.Timestamp, message.Payload);
-                    OnMessageExpired(this, EventArgs.Empty);
-                    // An expired message returns false, which by the contract above means process
-                    // it later, not delete it.
-                    return false;
+                    OnMessageExpired?.Invoke(this, EventArgs.Empty);
+                    // An expired message returns true, which by the contract above means delete it.
+                    return true;
                 }
                 // The cast is safe because AcceptMessage has already checked that Payload is T.
                 return HandlePayload(message, (T)message.Payload, context);

@@ -239,8 +239,8 @@ namespace Mirolor.Sipp.Core.OSWatcher
                     }
                 }
 
-                if (!newChecksum.Equals(origChecksum) | requestFileDeleteOnSuccess)
-                { // se il file e' stato cambiato, oppure se stiamo chiudendo anche senza modifiche devo chiamare sipp. se chiudo senza sipp, allora lascio checkinout
+                if (!newChecksum.Equals(origChecksum))
+                { // se il file e' stato cambiato devo caricarlo e chiamare sipp; la chiusura senza modifiche e' gia' stata inviata sopra
 
                     var url = context.GetDavClient().Put(backupFile);
 
