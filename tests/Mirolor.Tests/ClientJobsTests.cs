@@ -195,8 +195,12 @@ namespace Mirolor.Tests
             Assert.StartsWith("verify ", client.Recorded("esign", 1).Last());
 
             var toSign = Services.DavPut(Zip(("atto.pdf", "atto"), ("allegato.pdf", "allegato")));
-            client.Peer.Send(new SignFiles { SignType = "cades", ToSignFilesArchiveUrl = toSign });
+            var signedBefore = Path.Combine(LoggedInClient.TempRoot, "firmati", "atto.pdf.p7m");
+            Directory.CreateDirectory(Path.GetDirectoryName(signedBefore));
+            File.WriteAllText(signedBefore, "firmato ieri");
+            client.Peer.Send(new SignFiles { SignType = "cades", ToSignFilesArchiveUrl = toSign, WindowsDestinationPostSign = SaveDestination.TmpDir + "\\firmati" });
             var reply = client.Peer.Next<SignFilesResponse>(60);
+            Assert.StartsWith("atto\n-----FIRMA-----", File.ReadAllText(signedBefore));
             using (var signed = new ZipArchive(new MemoryStream(Services.DavGet(reply.SignedFilesArchiveUrl))))
             {
                 Assert.Equal(new[] { "allegato.pdf.p7m", "atto.pdf.p7m" }, signed.Entries.Select(e => e.Name).OrderBy(n => n));

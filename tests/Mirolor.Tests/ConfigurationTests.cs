@@ -29,7 +29,7 @@ namespace Mirolor.Tests
       { ""key"": ""CLOUDSERVERTYPE"", ""value"": ""nx"" },
       { ""key"": ""CLOUDNXSERVERLIST"", ""value"": ""nx1.example, nx2.example"" } ],
       ""checksConfiguration"": { ""activationCodeCheck"": { ""message"": ""Codice errato"" } } },
-    ""STUD01"": { ""configurations"": [ { ""key"": ""SGDURL"", ""value"": ""https://sgd-macchina.example/"" } ] }
+    ""STUD01"": { ""configurations"": [ { ""key"": ""SIPPMESSAGETTL"", ""value"": ""quindici"" }, { ""key"": ""SGDURL"", ""value"": ""https://sgd-macchina.example/"" } ] }
   }
 }");
             try

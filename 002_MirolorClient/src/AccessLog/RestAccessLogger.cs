@@ -27,6 +27,7 @@ namespace Mirolor.Client.AccessLog
             {
                 using (var wc = new WebClient())
                 {
+                    wc.Encoding = Encoding.UTF8;
                     // The HMAC is computed over exactly this string. The body sent must be the
                     // same bytes, or the server's check fails.
                     var payload = BuildPayload(configuration.ClientActivationCode, username, vnot);

@@ -229,7 +229,11 @@ namespace Mirolor.Client.Config
                 {
                     // When a key repeats, the last occurrence wins. A failed conversion leaves any
                     // earlier value in place.
-                    result[cleanKey] = _keyConfigBindMap[cleanKey].Convert(en.Value);
+                    var value = _keyConfigBindMap[cleanKey].Convert(en.Value);
+                    if (value != null)
+                    {
+                        result[cleanKey] = value;
+                    }
                 }
             }
             catch (Exception e)

@@ -164,9 +164,8 @@ namespace Mirolor.Client.Core
                     if (destinationPath is not null)
                     {
                         var destination = Path.Combine(destinationPath, Path.GetFileName(file));
-                        // File.Copy without overwrite throws if a file with the same name already
-                        // exists in the destination.
-                        File.Copy(file, destination);
+                        // A signed file of the same name already in the destination is replaced.
+                        File.Copy(file, destination, true);
                     }
                 }
             }

@@ -102,6 +102,7 @@ namespace Mirolor.Client.Core
             wnd.Loaded += (s, e) =>
             {
                 result = fileDialog.ShowDialog();
+                wnd.Close();
             };
             wnd.ShowDialog();
             return result;

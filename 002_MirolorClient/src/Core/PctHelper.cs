@@ -1,5 +1,6 @@
 using Newtonsoft.Json;
 using Mirolor.Client.Config;
+using Mirolor.Client.Properties;
 using Mirolor.Sipp.Core.Handlers;
 using System;
 using System.Diagnostics;
@@ -40,19 +41,26 @@ namespace Mirolor.Client.Core
             X509Certificate2 cert;
             var store = new X509Store(StoreName.My, StoreLocation.CurrentUser);
             store.Open(OpenFlags.ReadOnly);
-            if (store.Certificates.Count == 1)
+            try
             {
-                cert = store.Certificates[0];
+                if (store.Certificates.Count == 1)
+                {
+                    cert = store.Certificates[0];
+                }
+                else
+                {
+                    var certificates = X509Certificate2UI.SelectFromCollection(
+                        store.Certificates, "Seleziona identità",
+                        "Selezionare l'identità", 
+                        X509SelectionFlag.SingleSelection);
+                    if (certificates.Count == 0) throw new OperationCanceledException(Resources.ErrOperationCancelledByUser);
+                    cert = certificates[0];
+                }
             }
-            else
+            finally
             {
-                var certificates = X509Certificate2UI.SelectFromCollection(
-                    store.Certificates, "Seleziona identità",
-                    "Selezionare l'identità", 
-                    X509SelectionFlag.SingleSelection);
-                cert = certificates[0];
+                store.Close();
             }
-            store.Close();
             return cert;
         }
     }

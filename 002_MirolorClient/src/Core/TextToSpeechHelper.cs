@@ -21,7 +21,7 @@ namespace Mirolor.Client.Core
             else
             {
                 Serilog.Log.Debug("Avvio comando di lettura vocale {command}", command);
-                Process.Start(command, pathToRead);
+                Process.Start(command, "\"" + pathToRead + "\"");
             }
         }
     }

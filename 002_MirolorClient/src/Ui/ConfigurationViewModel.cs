@@ -266,8 +266,8 @@ namespace Mirolor.Client.Ui
         }
 
         /// <summary>
-        /// ToPrinter throws on a bad delay; the error is shown and the printer list is left
-        /// unchanged, yet DoSave continues and still saves the other sections.
+        /// ToPrinter throws on a bad delay; the error reaches DoSave, which shows it and saves
+        /// nothing, so the edits stay in the window.
         /// </summary>
         private void SaveConfigPrinters()
         {
@@ -280,9 +280,9 @@ namespace Mirolor.Client.Ui
                 }
                 clientConfiguration.Printers = toSave;
             }
-            catch (Exception ex)
+            catch (Exception)
             {
-                ShowError(ex);
+                throw;
             }
         }
 

@@ -49,6 +49,12 @@ namespace Mirolor.Client.Ui
         /// </summary>
         internal static void ShowConfiguration()
         {
+            // Runs on the UI thread, so this can be called from other threads.
+            if (!Application.Current.Dispatcher.CheckAccess())
+            {
+                Application.Current.Dispatcher.Invoke(() => ShowConfiguration());
+                return;
+            }
             ConfigurationWindow foundWindow = null;
             foreach (Window win in Application.Current.Windows)
             {
@@ -64,7 +70,7 @@ namespace Mirolor.Client.Ui
             }
             else
             {
-                // Built and shown on the UI thread, so this can be called from other threads.
+                // Built and shown on the UI thread.
                 Application.Current.Dispatcher.Invoke(() => new ConfigurationWindow().Show());
             }
         }

@@ -26,9 +26,9 @@ namespace Mirolor.Client.Ui
         {
             ReadersCombobox.ItemsSource = readersNames;
 
-            // Preselects the first reader only when there are at least two. With none or one,
-            // nothing is selected and SelectedReaderName stays null until the user picks.
-            if (readersNames?.Length > 1)
+            // Preselects the first reader whenever there is one. With none, nothing is selected
+            // and SelectedReaderName stays null.
+            if (readersNames?.Length > 0)
             {
                 ReadersCombobox.SelectedIndex = 0;
             }
