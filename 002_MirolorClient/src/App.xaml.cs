@@ -189,9 +189,8 @@ namespace Mirolor.Client
 
     private void App_Exit(object sender, ExitEventArgs e)
     {
-      // Logout is started in the background and not awaited, so the process may end before it
-      // finishes.
-      Task.Run(ClientCore.Logout).ConfigureAwait(false);
+      // Logout runs on this thread, so the process ends only after it finishes.
+      ClientCore.Logout();
     }
 
     private void InitNotifyIcon()

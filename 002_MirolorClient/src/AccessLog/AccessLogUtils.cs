@@ -175,9 +175,8 @@ namespace Mirolor.Client.AccessLog
         /// <returns>true se è attiva la copia locale, false altrimenti</returns>
         public static bool IsCopiaLocale()
         {
-            // HOMEPATH has no drive letter, so the path is resolved against the current drive. If
-            // the variable is unset, Path.Combine throws.
-            var path = Path.Combine(Environment.GetEnvironmentVariable("HOMEPATH"), "Mirolor", "backupClient");
+            // HOMEPATH has no drive letter, so HOMEDRIVE goes before it.
+            var path = Path.Combine(Environment.GetEnvironmentVariable("HOMEDRIVE") + Environment.GetEnvironmentVariable("HOMEPATH"), "Mirolor", "backupClient");
             return Directory.Exists(path);
         }
 

@@ -15,8 +15,8 @@ namespace Mirolor.Client.Config
         {
             try
             {
-                // HOMEPATH holds no drive letter, so the path resolves against the current drive.
-                string legacyFile = System.IO.Path.Combine(System.Environment.GetEnvironmentVariable("HOMEPATH"), "Mirolor", "wsdav.conf");
+                // HOMEPATH holds no drive letter, so HOMEDRIVE goes before it.
+                string legacyFile = System.IO.Path.Combine(System.Environment.GetEnvironmentVariable("HOMEDRIVE") + System.Environment.GetEnvironmentVariable("HOMEPATH"), "Mirolor", "wsdav.conf");
                 if (File.Exists(legacyFile))
                 {
                     Serilog.Log.Information("Migro vecchia configurazione: {path}", legacyFile);

@@ -58,6 +58,7 @@ namespace Mirolor.Client.Core
                 else
                 {
                     Serilog.Log.Warning("Timeout autorizzazione google");
+                    onError("Timeout autorizzazione google");
                 }
             }
             catch (Exception e)

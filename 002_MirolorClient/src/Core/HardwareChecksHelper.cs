@@ -99,6 +99,7 @@ namespace Mirolor.Client.Core
                 if( hasHtmlAloneMessage(violations))
                 { 
                 message+= violations[0].HtmlMessageWhenAlone;
+                message += "</body></html>";
             }
             else 
             {
@@ -145,10 +146,10 @@ namespace Mirolor.Client.Core
         
         private static string appendMessage(string baseMessage, string lastMessage) 
         {
-            // After a trailing comma, optionally followed by one tag, the next fragment's first
-            // capital letter is lowered. For example, "RAM," followed by "<p>CPU" gives
-            // "RAM,<p>cPU".
-            if (Regex.Match(baseMessage, @",(\s*<[^>]*>\s*)?$").Success) {
+            // After a trailing comma, optionally followed by white space and one tag, the next
+            // fragment's first capital letter is lowered. For example, "RAM,\r\n" followed by
+            // "<p>CPU" gives "RAM,\r\n<p>cPU".
+            if (Regex.Match(baseMessage, @",\s*(<[^>]*>\s*)?$").Success) {
                 string nextLastMessage = lastMessage;
                 nextLastMessage = Regex.Replace(nextLastMessage , @"^(<[^>]*>)?[A-Z]", (Match m) => m.ToString().ToLower());
                 return (baseMessage + nextLastMessage);

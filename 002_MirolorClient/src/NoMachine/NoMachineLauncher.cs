@@ -248,6 +248,10 @@ namespace Mirolor.Client.NoMachine
             {
                 throw new NoMachineException(e.Message);
             }
+            catch (System.ComponentModel.Win32Exception e)
+            {
+                throw new NoMachineException(e.Message);
+            }
         }
 
         /// <summary>

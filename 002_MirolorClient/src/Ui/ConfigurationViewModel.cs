@@ -239,11 +239,11 @@ namespace Mirolor.Client.Ui
             {
                 var o = new ObservablePrinter(p);
                 o.Modified += (e, a) => IsModified = true;
-                // Keeps at most one default printer: when one changes IsDefault, every other
+                // Keeps at most one default printer: when one becomes default, every other
                 // default is cleared.
                 o.PropertyChanged += (e, a) =>
                 {
-                    if (a.PropertyName == nameof(ObservablePrinter.IsDefault))
+                    if (a.PropertyName == nameof(ObservablePrinter.IsDefault) && ((ObservablePrinter)e).IsDefault)
                     {
                         ObservablePrinter pp = (ObservablePrinter)e;
 
@@ -253,8 +253,8 @@ namespace Mirolor.Client.Ui
                             {
                                 if (pother.IsDefault)
                                 {
-                                    // Writes the field directly without notification, so this does
-                                    // not re-enter the handler or mark the model modified.
+                                    // Notifies the view without marking the model modified; the
+                                    // handler then sees a printer that is no longer default.
                                     pother.UnsetIsDefault();
                                 }
                             }
@@ -678,7 +678,7 @@ namespace Mirolor.Client.Ui
 
         internal void UnsetIsDefault()
         {
-            this.isDefault = false;
+            SetProperty(ref isDefault, false, nameof(IsDefault), notifyModified: false);
         }
     }
 
