@@ -24,6 +24,7 @@ namespace Mirolor.Tests
         public ClientCoreTests()
         {
             File.Delete(Path.Combine(ClientSettings.TccFolder, "tcc.args"));
+            File.Delete(Path.Combine(ClientSettings.TccFolder, "tcc.pid"));
             core = new ClientCore();
             core.OnClientLogin += (s, e) => events.Add("login " + e.ServiceName + " " + e.ServiceUri);
             core.OnClientLogout += (s, e) => events.Add("logout");
