@@ -125,7 +125,7 @@ namespace Mirolor.Tests
 
             // Closed unchanged: one check-in, with no upload, asks for the file's deletion.
             Wait.Until(() => File.Exists(Path.Combine(testi, "testiInfo", "P9", name + ".history.json")));
-            var lockFile = Path.Combine(testi, "testi", "P9", ".~lock." + name + "#");
+            var lockFile = Path.Combine(Path.GetDirectoryName(file), ".~lock." + name + "#");
             File.WriteAllText(lockFile, "");
             System.Threading.Thread.Sleep(2000); // the watcher must see the lock before it goes
             File.Delete(lockFile);

@@ -70,8 +70,7 @@ namespace Mirolor.Client.Ui
             }
             else
             {
-                // Built and shown on the UI thread.
-                Application.Current.Dispatcher.Invoke(() => new ConfigurationWindow().Show());
+                new ConfigurationWindow().Show();
             }
         }
     }
