@@ -31,20 +31,14 @@ namespace Mirolor.AutoUpdater
 
         public static string getMachineFromActivationCode(string activationCode)
         {
-            string machine = activationCode;
-            string toMatchRegexString = "[^a-zA-Z0-9].*";
-
-            machine = Regex.Replace(activationCode, toMatchRegexString, "");
-
-            return machine;
+            return Regex.Replace(activationCode, "[^a-zA-Z0-9].*", "");
         }
 
         public static ClientInfo buildClientInfoFromActivationCode(string activationCode, Version versioneBase, string clientId = null)
         {
             String machine = getMachineFromActivationCode(activationCode);
 
-            ClientInfo ci = new ClientInfo(machine, machine, versioneBase, clientId);
-            return ci;
+            return new ClientInfo(machine, machine, versioneBase, clientId);
         }
     }
 }

@@ -131,8 +131,8 @@ namespace Mirolor.AutoUpdater
             {
                 childToConsider = Regex.Replace(childToConsider, @"^clientId.", "");
 
-                string[] heirs = childToConsider.Split(',');
-                if (heirs.Contains(clientId))
+                string[] clientIds = childToConsider.Split(',');
+                if (clientIds.Contains(clientId))
                 {
                     Log.Information("childMatchesWithChildId FOUND clientId " + clientId);
                     return true;
@@ -148,7 +148,7 @@ namespace Mirolor.AutoUpdater
         }
 
 
-        public bool childMatches(string child, string machine, string raiseExceptionIfNeccesaryForMachines)
+        public bool childMatches(string child, string machine, string raiseExceptionIfNecessaryForMachines)
         {
             string childToConsider = Regex.Replace(child, @"\s+", "");  /*tutti gli spazi di child vengono eliminati */
             bool match = false;
@@ -156,38 +156,38 @@ namespace Mirolor.AutoUpdater
 
             if (!string.IsNullOrWhiteSpace(childToConsider) && !childToConsider.StartsWith("clientId:"))
             {
-                string[] heirs = childToConsider.Split(',');
+                string[] machinePatterns = childToConsider.Split(',');
 
-                foreach (string heir in heirs)
+                foreach (string machinePattern in machinePatterns)
                 {
-                    if (!Regex.Match(heir, @"^[a-zA-Z0-9.![\]-]*$").Success)
+                    if (!Regex.Match(machinePattern, @"^[a-zA-Z0-9.![\]-]*$").Success)
                     {
-                        if (Regex.Match(machine, raiseExceptionIfNeccesaryForMachines).Success)
+                        if (Regex.Match(machine, raiseExceptionIfNecessaryForMachines).Success)
                         {
-                            throw new ArgumentException("Caratteri non ammessi in: " + heir + " per " + machine);
+                            throw new ArgumentException("Caratteri non ammessi in: " + machinePattern + " per " + machine);
                         }
-                        Log.Error("Caratteri non ammessi nella string child [" + heir + "]. Sono ammessi lettere, numeri, . ! - e èaremteso quadre");
+                        Log.Error("Caratteri non ammessi nella string child [" + machinePattern + "]. Sono ammessi lettere, numeri, . ! - e èaremteso quadre");
 
                         return false;
                     }
 
                     /* entrato nel loop, quindi l'array vuoto child viene scartato sicuramente */
 
-                    String heir_toMatch = heir;
-                    Boolean patternAccepted_or_not = true;
-                    if (heir.StartsWith("!"))
+                    String patternToMatch = machinePattern;
+                    Boolean patternAccepted = true;
+                    if (machinePattern.StartsWith("!"))
                     {
-                        patternAccepted_or_not = false;
-                        heir_toMatch = heir.Substring(1); // il carattere ! viene escluso nel matching
+                        patternAccepted = false;
+                        patternToMatch = machinePattern.Substring(1); // il carattere ! viene escluso nel matching
                     }
 
-                    if (Regex.Match(machine, "^" + heir_toMatch).Success)
+                    if (Regex.Match(machine, "^" + patternToMatch).Success)
                     {
-                        if (patternAccepted_or_not)
+                        if (patternAccepted)
                         {
                             match = true;
                         }
-                        else if (!patternAccepted_or_not)
+                        else if (!patternAccepted)
                         {
                             return false;
                         }
