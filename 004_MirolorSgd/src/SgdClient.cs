@@ -96,7 +96,7 @@ namespace Mirolor.Sgd
 
         internal ISgdResponseParser<TccStartInfo> TccStartInfoParser { get; set; } = new TccStartInfoParser();
 
-        internal ISgdResponseParser<IList<SgdApplication>> SearchSearchWebtopParser { get; set; } = new SearchWebtopParser();
+        internal ISgdResponseParser<IList<SgdApplication>> SearchWebtopParser { get; set; } = new SearchWebtopParser();
 
         internal ISgdResponseParser<IList<SgdEmulatorSession>> SearchEmulatorSessionsParser { get; set; } = new SearchEmulatorSessionsParser();
 
@@ -144,7 +144,7 @@ namespace Mirolor.Sgd
             // Both searches use the catch-all filter, so the list holds everything visible to the
             // session.
             var responseApplications = WebtopContentService.searchWebtopContent(new SearchWebtopRequest(CurrentSession.SessionCookie, "(objectclass=*)", new[] { LocalAttrs }));
-            IList<SgdApplication> applications = SearchSearchWebtopParser.ParseResponse(responseApplications.@return);
+            IList<SgdApplication> applications = SearchWebtopParser.ParseResponse(responseApplications.@return);
 
             // Ricerco tutte le sessioni attive
             var responseSessions = EmulatorSessionService.search(new SearchSessionRequest(CurrentSession.SessionCookie, "(objectclass=*)", new[] { LocalAttrs }));
