@@ -107,7 +107,7 @@ namespace Mirolor.Sipp.Core
                     // other IConnection records "0" in the environment variable.
                     if (connection is Connection)
                     {
-                        Connection cn = (Connection)connection as Connection;
+                        Connection cn = (Connection)connection;
                         // The value combines the broker host label with the protocol version, e.g.
                         // "mq1-..." for a broker matching the pattern, or "mqXX-..." when nothing
                         // matches.
@@ -164,11 +164,11 @@ namespace Mirolor.Sipp.Core
                 {
                     // Byte messages are read whole and decoded as UTF-8, the same encoding the
                     // JSON text would carry.
-                    var crappedMessage = message as IBytesMessage;
-                    var buffer = new byte[crappedMessage.BodyLength];
-                    crappedMessage.ReadBytes(buffer);
+                    var bytesMessage = message as IBytesMessage;
+                    var buffer = new byte[bytesMessage.BodyLength];
+                    bytesMessage.ReadBytes(buffer);
                     // Reset rewinds the body so the message could be read again by another reader.
-                    crappedMessage.Reset();
+                    bytesMessage.Reset();
                     toDeserialize = Encoding.UTF8.GetString(buffer);
                 }
                 else
@@ -317,7 +317,7 @@ namespace Mirolor.Sipp.Core
         {
             string mqBrokerHardwarePattern = "(ssl:[/][/]mq[^.]+)";
             String send2sipp = "";
-            foreach (Match mymatch in System.Text.RegularExpressions.Regex.Matches(sippBrokerUrl, mqBrokerHardwarePattern))
+            foreach (Match mymatch in Regex.Matches(sippBrokerUrl, mqBrokerHardwarePattern))
             {
                 if (mymatch.Success)
                 {

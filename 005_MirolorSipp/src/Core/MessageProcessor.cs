@@ -79,21 +79,20 @@ namespace Mirolor.Sipp.Core
         {
             try
             {
-                // Despite the name, true means some handler accepted the message.
-                bool neverManaged = false;
+                bool accepted = false;
                 Log.Information("ProcessMessageInternal id=" + message.MessageId + ", payload=" + (message.Payload?.ToString()) +" " + message.ToString());
                 foreach (var handler in handlers)
                 {
                     if (handler.AcceptMessage(message))
                     {
-                        neverManaged = true;
+                        accepted = true;
                         var isHandled = handler.HandleMessage(message, context);
                         // The first handler that both accepts and reports handled stops the
                         // search; accepting handlers that return false let later ones try.
                         if (isHandled) return;
                     }
                 }
-                if (!neverManaged)
+                if (!accepted)
                 {
                     // A null payload throws here and reaches the exception event instead of this
                     // warning.

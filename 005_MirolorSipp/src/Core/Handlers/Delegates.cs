@@ -21,7 +21,7 @@ namespace Mirolor.Sipp.Core.Handlers
     /// <summary>
     /// The flag tells the printer whether the file at the path is gzip-compressed.
     /// </summary>
-    public delegate void PsFilePrinter(string toPrintPath, string name, bool isGizipped);
+    public delegate void PsFilePrinter(string toPrintPath, string name, bool isGzipped);
 
     public delegate void MirolorShutdownNotifier();
 }
