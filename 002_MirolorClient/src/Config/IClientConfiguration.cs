@@ -1,51 +1,74 @@
 using System;
+using System.Collections.Generic;
 
-namespace Mirolor.Client.Config
-{
-    public static class ConfigurationFactory
-    {
-        /// <summary>
-        /// This is the literal text "null", not a null reference, so it can be compared against
-        /// server strings.
-        /// </summary>
-        public const string InvalidServer = "null";
+namespace Mirolor.Client.Config {
+  public interface IClientConfiguration {
+    string BackupRootPath { get; set; }
+    int BackupDirDaysTTLS { get; set; }
+    bool AutoDezipOnSave { get; set; }
 
-        public static IClientConfiguration Current
-        {
-            get { return GetClientConfiguration(); }
-        }
+    bool DebugEnabled { get; set; }
 
-        /// <summary>
-        /// Every caller shares the one lazily built hybrid instance, so settings changes are seen
-        /// everywhere.
-        /// </summary>
-        internal static IClientConfiguration GetClientConfiguration()
-        {
-            return HybridClientConfiguration.Instance;
-        }
-    }
+    ICollection<UploadFolder> UploadFolders { get; set; }
 
-    public static class IClientConfigurationUtils
-    {
-        public static bool IsNoMachineMode(this IClientConfiguration config)
-        {
-            // A null configuration gives false rather than throwing, and the comparison is
-            // case-sensitive.
-            return config?.CloudServerType == "nx";
-        }
+    string ESignPath { get; set; }
+    IDictionary<string, string> SgdHostVersions { get; set; }
+    string SgdCustomClientVersion { get; set; }
+    /// <summary>
+    /// Getter only, so the default client version cannot be changed through this contract, unlike
+    /// the custom version.
+    /// </summary>
+    string SgdDefaultClientVersion { get; }
+    string SgdClientsPath { get; set; }
 
-        /// <summary>
-        /// Returns the text before the first dot of the activation code, e.g. "abc.123" gives
-        /// "abc". Empty or null input, or a code with no dot, gives an empty string.
-        /// </summary>
-        public static string GetServerName(this IClientConfiguration config)
-        {
-            var str = config?.ClientActivationCode;
-            if (string.IsNullOrWhiteSpace(str))
-                return string.Empty;
+    Uri SgdUrl { get; set; }
+    Uri PctOtpUrl { get; set; }
 
-            var i = str.IndexOf('.');
-            return i != -1 ? str.Substring(0, i) : string.Empty;
-        }
-    }
+    string TempRootPath { get; set; }
+    string ClientId { get; set; }
+    string SisterFolderPath { get; set; }
+    string TextToSpeechCommand { get; set; }
+        
+    int TempDirDaysTTL { get; set; }
+    
+    string SippBrokerUrl { get; set; }
+    /// <summary>
+    /// Given as a TimeSpan, unlike SippMessageTTL, which is a plain int with no unit in its type.
+    /// </summary>
+    TimeSpan SippClientHandshakeTimer { get; set; }
+    int SippMessageTTL { get; set; }
+    
+    string PhoneCallCommand { get; set; }
+    string LogServerBaseUrl { get; set; }
+    string TeamviewerCommand { get; set; }
+    ICollection<Printer> Printers { get; set; }
+    
+    bool SgdAutostartMainApplication { get; set; }
+    int SgdAutostartMaxRetries { get; set; }
+    /// <summary>
+    /// Together with SgdAutostartMaxRetries this limits how long autostart keeps retrying.
+    /// </summary>
+    TimeSpan SgdAutostartRetryDelay { get; set; }
+    string SgdMainApplicationName { get; set; }
+
+    string ClientActivationCode { get; set; }
+
+    IUpdateServerHelper UpdateServerHelper { get; }
+
+    /// <summary>
+    /// Property setters alone do not persist; changes are written only when this is called.
+    /// </summary>
+    void SaveConfiguration();
+
+    ChecksConfiguration ChecksConfiguration { get; set; }
+
+    IList<string> CloudNxServerList { get; set; }
+
+    string CloudServerType { get; set; }
+  }
+
+  public interface IUpdateServerHelper {
+    Uri UpdateUri { get; }
+    Uri ConfigurationUri { get; }
+  }
 }
