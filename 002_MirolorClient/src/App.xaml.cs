@@ -32,7 +32,7 @@ namespace Mirolor.Client
     private Mutex singleInstanceMutex;
 
     private const string IconPlain  = "pack://application:,,,/Images/mirolorInfinityGrigio.ico";
-    private const string IconYellow = "pack://application:,,,/Images/mirolorInfinityArancio.ico";
+    private const string IconOrange = "pack://application:,,,/Images/mirolorInfinityArancio.ico";
     private const string IconGreen  = "pack://application:,,,/Images/mirolorInfinityVerde.ico";
 
     private const string UnknownHost = "Non connesso";
@@ -240,17 +240,17 @@ namespace Mirolor.Client
     private void ClientCore_OnMirolorShutdown(object sender, MirolorShutdownEventArgs e)
     {
       Current?.Dispatcher.Invoke(ShowMainWindow);
-      Current?.Dispatcher.Invoke(() => UpdateTrayIcon(ComputeConnectedServerInfo(e), IconYellow));
+      Current?.Dispatcher.Invoke(() => UpdateTrayIcon(ComputeConnectedServerInfo(e), IconOrange));
     }
 
     private void ClientCore_OnClientLogin(object sender, ClientUpdateEventArgs e)
     {
-      Current?.Dispatcher.Invoke(() => UpdateTrayIcon(ComputeConnectedServerInfo(e), IconYellow));
+      Current?.Dispatcher.Invoke(() => UpdateTrayIcon(ComputeConnectedServerInfo(e), IconOrange));
     }
 
     private void ClientCore_OnClientSessionUpdate(object sender, ClientUpdateEventArgs e)
     {
-      Current?.Dispatcher.Invoke(() => UpdateTrayIcon(ComputeConnectedServerInfo(e), IconYellow));
+      Current?.Dispatcher.Invoke(() => UpdateTrayIcon(ComputeConnectedServerInfo(e), IconOrange));
     }
 
     private void ClientCore_OnClientLogout(object sender, EventArgs e)

@@ -20,7 +20,7 @@ namespace Mirolor.Client.AccessLog
             var accessLog = new AccessLog
             {
                 VersioneClient = GetClientVersion(),
-                VersioneDotNet = $"{GetDonetVersion()} {GetMirolorProtocolVersion()}",
+                VersioneDotNet = $"{GetDotnetVersion()} {GetMirolorProtocolVersion()}",
                 VnotSerializzazione = GetVnotFromClientCode(clientCode),
                 VnotLogin = vnot,
                 UtenteMirolor = username,
@@ -48,7 +48,7 @@ namespace Mirolor.Client.AccessLog
             return fileVersionInfo.FileVersion;
         }
 
-        public static string GetDonetVersion()
+        public static string GetDotnetVersion()
         {
             var version = RuntimeInformation.FrameworkDescription;
             // Keeps the trailing version number. For example ".NET Framework 4.8.4250.0" gives

@@ -41,15 +41,15 @@ namespace Mirolor.Client.NoMachine
                 ApplicationName = StringUtils.DefaultIfBlank(appName, "Unnamed")
             };
             
-            public Builder ApplicationName(string appNAme)
+            public Builder ApplicationName(string appName)
             {
-                _noMachApp.ApplicationName = appNAme;
+                _noMachApp.ApplicationName = appName;
                 return this;
             }
 
-            public Builder CommonName(string comName)
+            public Builder CommonName(string commonName)
             {
-                _noMachApp.CommonName = comName;
+                _noMachApp.CommonName = commonName;
                 return this;
             }
 

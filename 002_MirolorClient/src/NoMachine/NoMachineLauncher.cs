@@ -34,10 +34,10 @@ namespace Mirolor.Client.NoMachine
     /// Shared launch flow: check the installation, rebuild the session file from a template, and
     /// start the player.
     /// </summary>
-    public abstract class AbstracNoMachineLauncher : INoMachineLauncher
+    public abstract class AbstractNoMachineLauncher : INoMachineLauncher
     {
         // NXS File known keys
-        private const string NxsKeyFrontentHost = "MIROLOR_FRONTEND_HOST";
+        private const string NxsKeyFrontendHost = "MIROLOR_FRONTEND_HOST";
         /// <summary>
         /// These keys are written into the session template together with the chosen server.
         /// </summary>
@@ -90,7 +90,7 @@ namespace Mirolor.Client.NoMachine
                 (byte[]) NXSResources.ResourceManager.GetObject(nxApp.ViewType.TemplateResourceName);
 
             var nxs = NXSFileBuilder.FromBytes(byteTemplate)
-                .AddOption(NxsKeyFrontentHost, nxServer)
+                .AddOption(NxsKeyFrontendHost, nxServer)
                 .AddOption(NxsKeyUser, user)
                 .AddOption(NxsKeyAuth, auth)
                 .Save(targetFile.FullName);
@@ -214,7 +214,7 @@ namespace Mirolor.Client.NoMachine
         }
     }
 
-    public class WindowsNoMachineLauncher : AbstracNoMachineLauncher
+    public class WindowsNoMachineLauncher : AbstractNoMachineLauncher
     {
         // Player startup
         private const string NxExeName = "nxplayer";

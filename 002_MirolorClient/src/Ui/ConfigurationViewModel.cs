@@ -215,10 +215,10 @@ namespace Mirolor.Client.Ui
                             }
                         }
 
-                        var newfold = new ObservableUploadFolder(dialog.SelectedPath, FileType.Generico);
-                        newfold.Modified += (e, a) => IsModified = true;
+                        var uploadFolder = new ObservableUploadFolder(dialog.SelectedPath, FileType.Generico);
+                        uploadFolder.Modified += (e, a) => IsModified = true;
                         // Inserted at the top so the new folder is visible at once.
-                        UploadFolders.Insert(0, newfold);
+                        UploadFolders.Insert(0, uploadFolder);
                     }
                     else
                     {
