@@ -150,8 +150,7 @@ namespace Mirolor.Client.Core
             // fragment's first capital letter is lowered. For example, "RAM,\r\n" followed by
             // "<p>CPU" gives "RAM,\r\n<p>cPU".
             if (Regex.Match(baseMessage, @",\s*(<[^>]*>\s*)?$").Success) {
-                string nextLastMessage = lastMessage;
-                nextLastMessage = Regex.Replace(nextLastMessage , @"^(<[^>]*>)?[A-Z]", (Match m) => m.ToString().ToLower());
+                string nextLastMessage = Regex.Replace(lastMessage, @"^(<[^>]*>)?[A-Z]", (Match m) => m.ToString().ToLower());
                 return (baseMessage + nextLastMessage);
             }
             else return (baseMessage + lastMessage);
@@ -204,8 +203,7 @@ namespace Mirolor.Client.Core
         private static string getLastMessagePath() 
         {
             // A relative path, so the file is looked up in the current working directory.
-            string path = "lastMessage.txt";
-            return path;
+            return "lastMessage.txt";
         }
         private static void saveLastMessage(string message) 
         {

@@ -35,8 +35,7 @@ namespace Mirolor.Client.NoMachine
                 .OrElseThrow(() => { throw new NoMachineException(ErrNxUnsupportedOS); });
 
 			try { 
-				NXSession nxSession = launcher.Launch(nxApp);
-				return (nxSession);
+				return launcher.Launch(nxApp);
 			}
 			catch (System.Exception e)
 			{

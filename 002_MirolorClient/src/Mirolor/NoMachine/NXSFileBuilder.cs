@@ -34,7 +34,7 @@ namespace Mirolor.NoMachine
     }
 
     private static bool TryGetContentFromBytes(byte[] templateBytes, out string templateContent) =>
-        CommonUtils.TryGetOrDefault(() => Encoding.UTF8.GetString(templateBytes), out templateContent, (string) null);
+        CommonUtils.TryGetOrDefault(() => Encoding.UTF8.GetString(templateBytes), out templateContent, null);
 
     public NXSFileBuilder AddOption(string key, string value)
     {
