@@ -82,7 +82,7 @@ namespace Mirolor.Client.Ui
         {
             // Login and start run on a pool thread to keep the window responsive; ClientCore is
             // read from that thread.
-            var result = await Task.Run(() =>
+            return await Task.Run(() =>
             {
                 var app = Application.Current as App;
                 IClientCore client = app.ClientCore;
@@ -91,12 +91,8 @@ namespace Mirolor.Client.Ui
                 client.Login(username, password);
 
                 // start main app
-                bool mainAppStarted = client.StartMainApplication();
-
-                return mainAppStarted;
+                return client.StartMainApplication();
             }).ConfigureAwait(true);
-
-            return result;
         }
 
 		#region IsProcessing Property

@@ -31,7 +31,7 @@ namespace Mirolor.Client.Ui
         /// </summary>
         private readonly Timer autoLogoutTimer = new Timer(System.TimeSpan.FromMinutes(30).TotalMilliseconds);
 
-        private static readonly UserLoginTracer ULT = UserLoginTracer.Instance;
+        private static readonly UserLoginTracer LoginTracer = UserLoginTracer.Instance;
 
         /// <summary>
         /// Handlers are tried in list order, and the first one whose CanHandle accepts the
@@ -63,10 +63,10 @@ namespace Mirolor.Client.Ui
             
             // For example, a login at 23:50 is checked again at 02:10 the next day: the dates
             // differ and 02:10 is after 02:00, so the branch is taken.
-            if (!DateTimeUtils.SameDate(ULT.LoginTime, datetimeNow)
+            if (!DateTimeUtils.SameDate(LoginTracer.LoginTime, datetimeNow)
                 && DateTimeUtils.AfterHour(datetimeNow, AUTO_LOGOUT_STARTING_HOUR, AUTO_LOGOUT_STARTING_MINUTE, ZERO_SECONDS))
             {
-                Log.Information($"Eseguo logout forzato da [{ULT.LoggedUser}] loggato dalle [{ULT.LoginTime}].");
+                Log.Information($"Eseguo logout forzato da [{LoginTracer.LoggedUser}] loggato dalle [{LoginTracer.LoginTime}].");
             }
         }
 
@@ -77,8 +77,8 @@ namespace Mirolor.Client.Ui
             // The timer is stopped before logging out so that no further checks run against a user
             // who has already left.
             autoLogoutTimer.Enabled = false;
-            App core = (App)Application.Current;
-            core.ClientCore.Logout();
+            App app = (App)Application.Current;
+            app.ClientCore.Logout();
 
             NavigationService.Navigate(new LoginPage());
             
