@@ -365,7 +365,7 @@ namespace Mirolor.Sipp.Core.OSWatcher
          */
         public void resync()
         {
-            foreach (String fil in GetFiles(@mirolorInfoPath))
+            foreach (String fil in GetFiles(mirolorInfoPath))
             {
                 Log.Information("Resync - trovato " + fil);
                 var realFile = getRealFile(fil);
