@@ -111,7 +111,7 @@ namespace Mirolor.Client.Config
 
         internal Printer ToNewPrinter()
         {
-            var config = new Printer(id)
+            var printer = new Printer(id)
             {
                 Name = name,
                 CustomName = customName,
@@ -123,10 +123,10 @@ namespace Mirolor.Client.Config
             // is off.
             if(autoPrintTimeout > 0)
             {
-                config.AutoPrintTimeout = autoPrintTimeout;
+                printer.AutoPrintTimeout = autoPrintTimeout;
             }
 
-            return config;
+            return printer;
         }
     }
 
@@ -147,10 +147,9 @@ namespace Mirolor.Client.Config
 
             if(newType != null && !string.IsNullOrWhiteSpace(this.directory))
             {
-                string path = this.directory;
                 // A trailing separator is added, e.g. "C:\\in" becomes "C:\\in\\", so equality by
                 // path agrees with paths saved that way.
-                return new UploadFolder(Mirolor.Utils.StringUtils.AppendIfMissing(path, Path.DirectorySeparatorChar), newType);
+                return new UploadFolder(Mirolor.Utils.StringUtils.AppendIfMissing(this.directory, Path.DirectorySeparatorChar), newType);
             }
             
             return null;
